@@ -1,0 +1,14 @@
+using UnityEngine;
+
+// Botón Play de la portada: lo contrario de volver a la portada con BotonPortada
+public class BotonPlay : MonoBehaviour
+{
+	void OnTouchDown ()
+	{
+		Interfaz.CentroInterfaz ().Portada.GetComponent<Portada> ().Desactivar ();
+		iTween.MoveTo (Interfaz.CentroInterfaz ().Portada, new Vector3 (-20f, 0f, 0f), 1f);
+		iTween.MoveTo (Interfaz.CentroInterfaz ().ParteCentral, new Vector3 (0f, 0f, 0f), 1f);
+		Interfaz.CentroInterfaz ().ParteCentral.GetComponent<ParteCentral> ().Iniciar ();
+		Interfaz.CentroInterfaz ().UsarBotonPortada ();
+	}
+}

@@ -1,0 +1,41 @@
+using UnityEngine;
+using TMPro;
+
+// Texto en los tres idiomas: pone en su TextMeshPro (o TextMeshProUGUI) el del idioma actual
+public class Idioma : MonoBehaviour
+{
+	public string Spanish;
+	public string Catalan;
+	public string English;
+
+	void Start ()
+	{
+		ActualizarIdioma ();
+	}
+
+	public void ActualizarIdioma ()
+	{
+		string texto = string.Empty;
+		if (DatosJuego.CentroDatos ().Idioma == IdiomaJuego.SPANISH)
+		{
+			texto = Spanish;
+		}
+		else if (DatosJuego.CentroDatos ().Idioma == IdiomaJuego.CATALAN)
+		{
+			texto = Catalan;
+		}
+		else if (DatosJuego.CentroDatos ().Idioma == IdiomaJuego.ENGLISH)
+		{
+			texto = English;
+		}
+
+		if (GetComponent<TextMeshPro> () != null)
+		{
+			GetComponent<TextMeshPro> ().text = texto;
+		}
+		else if (GetComponent<TextMeshProUGUI> () != null)
+		{
+			GetComponent<TextMeshProUGUI> ().text = texto;
+		}
+	}
+}

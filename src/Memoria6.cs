@@ -1,0 +1,4 @@
+// Tablero de memoria de 6 cartas (la lógica está en Memoria)
+public class Memoria6 : Memoria
+{
+}

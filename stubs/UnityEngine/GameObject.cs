@@ -1,0 +1,172 @@
+// Stand-in for the Unity engine's GameObject (not Unity's code): components, the active flags,
+// AddComponent with [RequireComponent] and Awake, the GetComponent family and SendMessage.
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+
+namespace UnityEngine
+{
+    public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
+
+    public sealed class GameObject : Object
+    {
+        internal readonly List<Component> componentes = new List<Component>();
+        internal bool activo = true;
+        internal bool esRecurso;
+        internal bool persistente;
+        internal readonly int orden;
+        readonly Transform transformacion;
+
+        public string tag = "Untagged";
+
+        public GameObject() : this("New Game Object") { }
+
+        public GameObject(string name)
+        {
+            this.name = name;
+            transformacion = new Transform();
+            Adjuntar(transformacion);
+            orden = Engine.Registrar(this);
+        }
+
+        public Transform transform { get { return transformacion; } }
+
+        public GameObject gameObject { get { return this; } }
+
+        public bool activeSelf { get { return activo; } }
+
+        public bool activeInHierarchy
+        {
+            get
+            {
+                for (Transform t = transformacion; t != null; t = t.parent)
+                    if (!t.gameObject.activo) return false;
+                return true;
+            }
+        }
+
+        public void SetActive(bool value)
+        {
+            if (activo == value) return;
+            bool antes = activeInHierarchy;
+            activo = value;
+            bool ahora = activeInHierarchy;
+            if (!antes && ahora) Engine.Despertar(this);
+            if (antes && !ahora) Engine.AlDesactivar(this);
+        }
+
+        internal void Adjuntar(Component c)
+        {
+            c.go = this;
+            componentes.Add(c);
+        }
+
+        public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
+
+        public Component AddComponent(Type tipo)
+        {
+            foreach (RequireComponent r in tipo.GetCustomAttributes(typeof(RequireComponent), true))
+                if (GetComponent(r.m_Type0) == null) AddComponent(r.m_Type0 == typeof(Renderer) ? typeof(MeshRenderer) : r.m_Type0);
+            Component c = (Component)Activator.CreateInstance(tipo, true);
+            Adjuntar(c);
+            if (c is MonoBehaviour mb && activeInHierarchy) Engine.DespertarComponente(mb);
+            return c;
+        }
+
+        public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
+
+        public Component GetComponent(Type tipo)
+        {
+            foreach (Component c in componentes)
+                if (tipo.IsInstanceOfType(c)) return c;
+            return null;
+        }
+
+        public T[] GetComponents<T>()
+        {
+            List<T> lista = new List<T>();
+            foreach (Component c in componentes)
+                if (c is T t) lista.Add(t);
+            return lista.ToArray();
+        }
+
+        public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
+
+        public T GetComponentInChildren<T>(bool includeInactive)
+        {
+            T[] todos = GetComponentsInChildren<T>(includeInactive);
+            return todos.Length > 0 ? todos[0] : default(T);
+        }
+
+        public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
+
+        public T[] GetComponentsInChildren<T>(bool includeInactive)
+        {
+            List<T> lista = new List<T>();
+            if (includeInactive || activeInHierarchy) Recoger(transformacion, lista, includeInactive);
+            return lista.ToArray();
+        }
+
+        static void Recoger<T>(Transform t, List<T> lista, bool includeInactive)
+        {
+            if (!includeInactive && !t.gameObject.activo) return;
+            foreach (Component c in t.gameObject.componentes)
+                if (c is T x) lista.Add(x);
+            foreach (Transform hijo in t.hijos) Recoger(hijo, lista, includeInactive);
+        }
+
+        public void SendMessage(string methodName) { SendMessage(methodName, SendMessageOptions.RequireReceiver); }
+
+        public void SendMessage(string methodName, SendMessageOptions options)
+        {
+            if (!activeInHierarchy) return;
+            foreach (Component c in componentes.ToArray())
+                if (c is MonoBehaviour mb && Engine.Llamar(mb, methodName)) { }
+        }
+
+        public static GameObject Find(string name)
+        {
+            foreach (GameObject go in Engine.ObjetosEscena())
+                if (go.activeInHierarchy && go.name == name) return go;
+            return null;
+        }
+    }
+
+    public class Component : Object
+    {
+        internal GameObject go;
+
+        public GameObject gameObject { get { return go; } }
+
+        public Transform transform { get { return go.transform; } }
+
+        public string tag { get { return go.tag; } set { go.tag = value; } }
+
+        public override string name { get { return go.name; } set { go.name = value; } }
+
+        public T GetComponent<T>() { return go.GetComponent<T>(); }
+
+        public Component GetComponent(Type tipo) { return go.GetComponent(tipo); }
+
+        public T[] GetComponents<T>() { return go.GetComponents<T>(); }
+
+        public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
+
+        public T GetComponentInChildren<T>(bool includeInactive) { return go.GetComponentInChildren<T>(includeInactive); }
+
+        public T[] GetComponentsInChildren<T>() { return go.GetComponentsInChildren<T>(); }
+
+        public T[] GetComponentsInChildren<T>(bool includeInactive) { return go.GetComponentsInChildren<T>(includeInactive); }
+
+        public void SendMessage(string methodName) { go.SendMessage(methodName); }
+
+        public void SendMessage(string methodName, SendMessageOptions options) { go.SendMessage(methodName, options); }
+    }
+
+    public class Behaviour : Component
+    {
+        public bool enabled = true;
+
+        public bool isActiveAndEnabled { get { return enabled && go.activeInHierarchy; } }
+    }
+}

@@ -1,0 +1,34 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Cada prueba empieza con un motor limpio y su propia carpeta de datos.
+public abstract class Motor : IDisposable
+{
+    protected readonly string carpeta;
+
+    protected Motor()
+    {
+        carpeta = Path.Combine(Path.GetTempPath(), "juego-pruebas", Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(carpeta);
+        UnityEngine.Random.InitState(7);
+        Engine.Reset(carpeta);
+        Ejemplo.Escenas.Registrar();
+    }
+
+    // Vuelve a arrancar el motor sobre la misma carpeta, como si el programa se abriera de nuevo.
+    protected void Reiniciar()
+    {
+        Engine.Reset(carpeta);
+        Ejemplo.Escenas.Registrar();
+    }
+
+    public void Dispose()
+    {
+        Assert.Empty(Engine.Errors);
+        try { Directory.Delete(carpeta, true); } catch (IOException) { }
+    }
+}
