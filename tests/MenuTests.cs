@@ -1,0 +1,131 @@
+using System.IO;
+using System.Linq;
+using Ejemplo;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+public class MenuTests : Motor
+{
+    static void Orden(string linea) { Comandos.Ejecutar(linea); }
+
+    static bool Oculto(string nombre) { return Comandos.Buscar(nombre).GetComponent<Animator>().GetBool("desaparecer"); }
+
+    static Vector3 Posicion(string nombre) { return Comandos.Buscar(nombre).transform.position; }
+
+    static BotonNivel Nivel(int n) { return Comandos.Buscar("Nivel" + n).GetComponent<BotonNivel>(); }
+
+    static void AbrirPortada()
+    {
+        SceneManager.LoadScene("Portada");
+        Engine.Step();
+    }
+
+    [Fact]
+    public void LaPortadaAbreSusPartesUnaTrasOtraYCreaElPrimerJugador()
+    {
+        PlayerPrefs.SetInt("Idioma", 1);
+        AbrirPortada();
+        Assert.Equal("Portada", SceneManager.GetActiveScene().name);
+        Assert.Equal("primero", DatosJuego.CentroDatos().IdUsuarioActual);
+        Assert.True(File.Exists(Path.Combine(carpeta, "datos.dat")));
+        Engine.Step();
+        Assert.Null(GameObject.Find("Chica"));
+        Engine.Run(0.35f);
+        Assert.NotNull(GameObject.Find("Chica"));
+        Assert.Null(GameObject.Find("Play"));
+        Engine.Run(0.9f);
+        Assert.NotNull(GameObject.Find("Play"));
+        Assert.Null(GameObject.Find("Flecha"));
+        Engine.Run(1.3f);
+        Assert.NotNull(GameObject.Find("Flecha"));
+        Assert.Equal(IdiomaJuego.CATALAN, DatosJuego.CentroDatos().Idioma);
+        Assert.Equal("Aprèn jugant", GameObject.Find("Titulo").GetComponent<TMPro.TextMeshPro>().text);
+    }
+
+    [Fact]
+    public void ElMenuLlevaALosNivelesYVolverRetrocedeUnPanelCadaVez()
+    {
+        AbrirPortada();
+        Engine.Run(3f);
+        Orden("tocar Play");
+        Engine.Run(1.5f);
+        Assert.Equal(Vector3.zero, Posicion("ParteCentral"));
+        Assert.False(Oculto("Memorias"));
+        Assert.True(Comandos.Buscar("Volver").activeSelf);
+        Orden("tocar Memorias");
+        Engine.Run(2.5f);
+        Assert.Equal(TipoJuego.MEMORIA, DatosJuego.CentroDatos().getTipoJuego());
+        Assert.Equal(Vector3.zero, Posicion("Secciones"));
+        Assert.True(Oculto("Memorias"));
+        Assert.False(Oculto("Animales"));
+        Orden("tocar FlechaDerecha");
+        Engine.Run(3f);
+        Assert.Equal("2/2", Comandos.Buscar("Pagina").GetComponent<TMPro.TextMeshPro>().text);
+        Assert.True(Oculto("Animales"));
+        Assert.False(Oculto("Cuerpo"));
+        Orden("tocar FlechaIzquierda");
+        Engine.Run(3f);
+        Assert.False(Oculto("Animales"));
+        Orden("tocar Animales");
+        Engine.Run(3f);
+        Assert.Equal(TipoPiezas.ANIMALES, DatosJuego.CentroDatos().getTipoPiezas());
+        Assert.Equal(Vector3.zero, Posicion("Niveles"));
+        Assert.False(Oculto("Nivel5"));
+
+        Orden("tocar Volver");
+        Engine.Run(2.5f);
+        Assert.Equal(Vector3.zero, Posicion("Secciones"));
+        Assert.Equal(new Vector3(60f, 0f, 0f), Posicion("Niveles"));
+        Orden("tocar Volver");
+        Engine.Run(1.5f);
+        Assert.Equal(Vector3.zero, Posicion("ParteCentral"));
+        Assert.Equal(new Vector3(40f, 0f, 0f), Posicion("Secciones"));
+        Orden("tocar Volver");
+        Engine.Run(3f);
+        Assert.Equal(Vector3.zero, Posicion("Portada"));
+        Assert.False(Oculto("Play"));
+        Assert.Null(GameObject.Find("Volver"));
+    }
+
+    [Fact]
+    public void LaListaDeNivelesBloqueaDesdeElProgresoGuardado()
+    {
+        AbrirPortada();
+        Engine.Run(3f);
+        Orden("tocar Play");
+        Engine.Run(1.5f);
+        Orden("tocar Logicas");
+        Engine.Run(2.5f);
+        Orden("tocar Casa");
+        Engine.Run(3f);
+        Assert.False(Nivel(1).candado.activeSelf);
+        Assert.True(Nivel(2).candado.activeSelf);
+        Assert.True(Nivel(5).candado.activeSelf);
+
+        Orden("tocar Nivel2");
+        Engine.Run(1.5f);
+        Assert.True(Comandos.Buscar("Bloqueo").GetComponent<TutorialBloqueo>().Visible());
+        Assert.False(Comandos.Buscar("Dino").GetComponent<Animator>().GetBool("desaparecer"));
+        Assert.Null(GameObject.Find("Nivel1"));
+        Orden("tocar Volver");
+        Assert.Equal(Vector3.zero, Posicion("Niveles"));
+        Orden("tocar Bloqueo");
+        Engine.Run(1.5f);
+        Assert.False(Comandos.Buscar("Bloqueo").GetComponent<TutorialBloqueo>().Visible());
+        Assert.True(Comandos.Buscar("Dino").GetComponent<Animator>().GetBool("desaparecer"));
+        Assert.NotNull(GameObject.Find("Nivel1"));
+        Assert.Equal("Portada", SceneManager.GetActiveScene().name);
+
+        DatosJuego.CentroDatos().ActualizarProgreso(2);
+        Orden("tocar Volver");
+        Engine.Run(2.5f);
+        Orden("tocar Casa");
+        Engine.Run(3f);
+        Assert.False(Nivel(3).candado.activeSelf);
+        Assert.True(Nivel(4).candado.activeSelf);
+        GameObject efecto = Engine.SceneObjects.Single(go => go.name == "EfectoLevelActual(Clone)");
+        Assert.Equal("Nivel3", efecto.transform.parent.name);
+        Assert.True(efecto.activeSelf);
+    }
+}
