@@ -110,7 +110,7 @@ namespace Ejemplo
             StringBuilder sb = new StringBuilder();
             if (go.GetComponent<TMP_Text>() is TMP_Text t && t.enabled && t.text.Length > 0) sb.Append(" \"" + t.text + "\"");
             if (go.GetComponent<TextMesh>() is TextMesh tm) sb.Append(" \"" + tm.text + "\"");
-            if (go.GetComponent<SpriteRenderer>() is SpriteRenderer sr && sr.enabled && sr.sprite != null && !Oculto(go)) sb.Append(" [" + sr.sprite.name + "]");
+            if (go.GetComponent<SpriteRenderer>() is SpriteRenderer sr && sr.enabled && sr.sprite != null && sr.color.a > 0f && !Oculto(go)) sb.Append(" [" + sr.sprite.name + "]");
             if (go.GetComponent<Image>() is Image im && im.enabled && im.sprite != null && !Oculto(go)) sb.Append(" [" + im.sprite.name + "]");
             if (go.GetComponent<Slider>() is Slider s) sb.Append(" valor=" + s.value.ToString(CultureInfo.InvariantCulture));
             if (go.GetComponent<Toggle>() is Toggle tg) sb.Append(" marcado=" + (tg.isOn ? "si" : "no"));

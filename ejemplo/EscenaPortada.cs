@@ -138,7 +138,13 @@ namespace Ejemplo
             volumen.AddComponent<Slider>();
             CambioVolumen cv = volumen.AddComponent<CambioVolumen>();
             cv.Deslizador = volumen;
-            Escenas.Manejador(volumen, cv.CambiarVolumen);
+            // El deslizador avisa también a cada Volumen de la escena, para que lo que suena tome
+            // el volumen nuevo en el momento (como hace BotonSonido).
+            Escenas.Manejador(volumen, () =>
+            {
+                cv.CambiarVolumen();
+                DatosJuego.CentroDatos().ActualizarVolumenEscena();
+            });
 
             GameObject casilla = Escenas.Objeto("Caligrafia", panel, 0f, -3.5f);
             casilla.AddComponent<Toggle>();

@@ -87,7 +87,9 @@ namespace Ejemplo
         }
 
         // El botón de pausa (Ajustes) en la interfaz, y el menú de pausa fuera de ella: seguir,
-        // volver a los niveles o ir a la portada.
+        // volver a los niveles o ir a la portada. Sus botones van en el panel (se esconden con él) y
+        // en una columna a la derecha: escondido, su collider sigue ahí y no debe tapar los niveles
+        // ni las piezas del juego.
         public static GameObject Pausa(GameObject camara, GameObject interfaz, GameObject niveles, GameObject giro, GameObject escala)
         {
             GameObject pausa = Escenas.Objeto("Pausa", camara, 0f, 0f, 9f);
@@ -95,17 +97,17 @@ namespace Ejemplo
             Escenas.Imagen(panel, "pausa");
             panel.AddComponent<Animator>().SetBool("esconder", true);
 
-            CancelarPausa seguir = Escenas.Boton("Continuar", pausa, -3f, 0f, -0.5f).AddComponent<CancelarPausa>();
+            CancelarPausa seguir = Escenas.Boton("Continuar", panel, 7.8f, 2f, -0.5f).AddComponent<CancelarPausa>();
             seguir._pausa = pausa;
             seguir._interfaz = interfaz;
             seguir._niveles = niveles;
-            BotonPausaNiveles aNiveles = Escenas.Boton("IrNiveles", pausa, 0f, 0f, -0.5f).AddComponent<BotonPausaNiveles>();
+            BotonPausaNiveles aNiveles = Escenas.Boton("IrNiveles", panel, 7.8f, 0f, -0.5f).AddComponent<BotonPausaNiveles>();
             aNiveles._pausa = pausa;
             aNiveles._interfaz = interfaz;
             aNiveles._niveles = niveles;
             aNiveles._SliderGirar = giro;
             aNiveles._SliderEscalar = escala;
-            Escenas.Boton("Inicio", pausa, 3f, 0f, -0.5f).AddComponent<BotonPortada>();
+            Escenas.Boton("Inicio", panel, 7.8f, -2f, -0.5f).AddComponent<BotonPortada>();
             pausa.SetActive(false);
 
             GameObject ajustes = Escenas.Objeto("Ajustes", interfaz, 8f, 4.2f, 1f);

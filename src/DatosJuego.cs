@@ -431,6 +431,11 @@ public class DatosJuego : MonoBehaviour {
     {
         IdUsuarioActual = id;
         PlayerPrefs.SetString("IdUsuario", id);
+        //Se lleva una copia del progreso: las listas siguen siendo del usuario anterior, y si se
+        //compartieran su progreso guardado cambiaría con el del nuevo
+        Puzzles = new List<string>(Puzzles);
+        Memorias = new List<string>(Memorias);
+        Logicas = new List<string>(Logicas);
     }
 
     //Función creada para crear un usuario y que le salgan los datos por defecto
