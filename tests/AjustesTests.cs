@@ -70,7 +70,7 @@ public class AjustesTests : Motor
 
         // Quitar el silencio vuelve al volumen entero, no al que había antes
         Comandos.Ejecutar("tocar Sonido");
-        Assert.False(Comandos.Buscar("Sonido").transform.Find("Cruz").gameObject.activeSelf);
+        Assert.False(Comandos.Buscar("Sonido").GetComponent<BotonSonido>().cruz.activeSelf);
         Assert.Equal(1f, DatosJuego.CentroDatos().Volumen);
         TodosLosSonidos(1f, 0.3f);
     }
@@ -93,7 +93,7 @@ public class AjustesTests : Motor
         Assert.Equal(new[] { 0.5f, 0.3f, 0.12f, 0.5f },
             new[] { musica.volume, fx.volume, error.volume, errorSinFx.volume });
         // Los sonidos propios de los juegos solo suenan con el volumen entero
-        voz.SendMessage("OnTouchDown");
+        voz.SendMessage("OnTouchDown", SendMessageOptions.DontRequireReceiver);
         Assert.False(voz.GetComponent<AudioSource>().isPlaying);
 
         DatosJuego.CentroDatos().CambiarVolumen(0f, 0f);
@@ -101,7 +101,7 @@ public class AjustesTests : Motor
         Assert.All(new[] { musica, fx, error, errorSinFx }, a => Assert.Equal(0f, a.volume));
 
         DatosJuego.CentroDatos().CambiarVolumen(1f, 0.5f);
-        voz.SendMessage("OnTouchDown");
+        voz.SendMessage("OnTouchDown", SendMessageOptions.DontRequireReceiver);
         Assert.True(voz.GetComponent<AudioSource>().isPlaying);
     }
 

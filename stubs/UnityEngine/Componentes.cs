@@ -19,7 +19,6 @@ namespace UnityEngine
         public bool enabled = true;
         public Material material;
         public Material sharedMaterial;
-        public int sortingOrder;
     }
 
     public class MeshRenderer : Renderer { }
@@ -46,8 +45,6 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public float volume = 1f;
-        public bool loop;
-        public bool playOnAwake;
         bool sonando;
 
         public bool isPlaying { get { return sonando; } }

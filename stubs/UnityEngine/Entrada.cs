@@ -28,13 +28,6 @@ namespace UnityEngine
             pulsado = held;
         }
 
-        // The host's side: the touches of the next frames (none by default).
-        public static void SetTouches(params Touch[] touches)
-        {
-            toques.Clear();
-            toques.AddRange(touches);
-        }
-
         internal static void Soltar()
         {
             pulsado = pulsadoAntes = bajada = subida = false;
@@ -52,7 +45,6 @@ namespace UnityEngine
 
         public static bool GetMouseButtonDown(int button) { return button == 0 && bajada; }
 
-        public static bool GetMouseButtonUp(int button) { return button == 0 && subida; }
 
         public static int touchCount { get { return toques.Count; } }
 
@@ -61,7 +53,6 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public bool orthographic = true;
         public float orthographicSize = 5f;
 
         // The first active, enabled camera of the scene.
@@ -93,7 +84,6 @@ namespace UnityEngine
     public class Collider2D : Behaviour
     {
         public Vector2 offset;
-        public bool isTrigger;
 
         internal virtual bool Contiene(Vector2 p) { return false; }
 
@@ -108,7 +98,7 @@ namespace UnityEngine
         {
             Vector3 centro = transform.TransformPoint(offset);
             Vector3 e = transform.lossyScale;
-            return Mathf.Abs(p.x - centro.x) <= Mathf.Abs(size.x * e.x) / 2f && Mathf.Abs(p.y - centro.y) <= Mathf.Abs(size.y * e.y) / 2f;
+            return System.Math.Abs(p.x - centro.x) <= System.Math.Abs(size.x * e.x) / 2f && System.Math.Abs(p.y - centro.y) <= System.Math.Abs(size.y * e.y) / 2f;
         }
     }
 
@@ -120,7 +110,7 @@ namespace UnityEngine
         {
             Vector3 centro = transform.TransformPoint(offset);
             Vector3 e = transform.lossyScale;
-            float r = radius * Mathf.Max(Mathf.Abs(e.x), Mathf.Abs(e.y));
+            float r = radius * System.Math.Max(System.Math.Abs(e.x), System.Math.Abs(e.y));
             return Vector2.Distance(p, centro) <= r;
         }
     }

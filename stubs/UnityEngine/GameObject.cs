@@ -82,14 +82,6 @@ namespace UnityEngine
             return null;
         }
 
-        public T[] GetComponents<T>()
-        {
-            List<T> lista = new List<T>();
-            foreach (Component c in componentes)
-                if (c is T t) lista.Add(t);
-            return lista.ToArray();
-        }
-
         public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
 
         public T GetComponentInChildren<T>(bool includeInactive)
@@ -115,7 +107,6 @@ namespace UnityEngine
             foreach (Transform hijo in t.hijos) Recoger(hijo, lista, includeInactive);
         }
 
-        public void SendMessage(string methodName) { SendMessage(methodName, SendMessageOptions.RequireReceiver); }
 
         public void SendMessage(string methodName, SendMessageOptions options)
         {
@@ -146,21 +137,15 @@ namespace UnityEngine
 
         public T GetComponent<T>() { return go.GetComponent<T>(); }
 
-        public Component GetComponent(Type tipo) { return go.GetComponent(tipo); }
 
-        public T[] GetComponents<T>() { return go.GetComponents<T>(); }
 
         public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
 
-        public T GetComponentInChildren<T>(bool includeInactive) { return go.GetComponentInChildren<T>(includeInactive); }
 
         public T[] GetComponentsInChildren<T>() { return go.GetComponentsInChildren<T>(); }
 
-        public T[] GetComponentsInChildren<T>(bool includeInactive) { return go.GetComponentsInChildren<T>(includeInactive); }
 
-        public void SendMessage(string methodName) { go.SendMessage(methodName); }
 
-        public void SendMessage(string methodName, SendMessageOptions options) { go.SendMessage(methodName, options); }
     }
 
     public class Behaviour : Component

@@ -11,19 +11,13 @@ namespace UnityEngine
 
         public void Invoke(string methodName, float time) { Engine.ProgramarInvoke(this, methodName, time); }
 
-        public void CancelInvoke() { Engine.CancelarInvoke(this, null); }
 
-        public void CancelInvoke(string methodName) { Engine.CancelarInvoke(this, methodName); }
 
-        public bool IsInvoking(string methodName) { return Engine.Invocando(this, methodName); }
 
         public Coroutine StartCoroutine(IEnumerator routine) { return Engine.IniciarRutina(this, routine); }
 
-        public void StopCoroutine(Coroutine routine) { Engine.PararRutina(this, routine); }
 
-        public void StopAllCoroutines() { Engine.PararRutina(this, null); }
 
-        public static void print(object message) { Debug.Log(message); }
     }
 
     public class YieldInstruction { }

@@ -40,7 +40,6 @@ namespace UnityEngine
             if (obj) Engine.ProgramarDestruccion(obj, t);
         }
 
-        public static void DestroyImmediate(Object obj) { if (obj) Engine.Destruir(obj); }
 
         public static void DontDestroyOnLoad(Object target)
         {
@@ -60,30 +59,9 @@ namespace UnityEngine
             return (Object[])lista;
         }
 
-        public static T FindObjectOfType<T>() where T : Object
-        {
-            Object[] todos = FindObjectsOfType(typeof(T));
-            return todos.Length > 0 ? (T)todos[0] : null;
-        }
-
-        public static T Instantiate<T>(T original) where T : Object
-        {
-            return (T)Clonar(original, null, null, null);
-        }
-
-        public static T Instantiate<T>(T original, Transform parent) where T : Object
-        {
-            return (T)Clonar(original, null, null, parent);
-        }
-
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
             return (T)Clonar(original, position, rotation, null);
-        }
-
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
-        {
-            return (T)Clonar(original, position, rotation, parent);
         }
 
         // Copies the whole tree of a GameObject (or of a component's GameObject); references that

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal Transform padre;
         internal readonly List<Transform> hijos = new List<Transform>();
@@ -29,7 +29,6 @@ namespace UnityEngine
             }
         }
 
-        public void SetParent(Transform p) { SetParent(p, true); }
 
         public void SetParent(Transform p, bool worldPositionStays)
         {
@@ -54,18 +53,7 @@ namespace UnityEngine
 
         static float Dividir(float a, float b) { return b == 0f ? a : a / b; }
 
-        public int childCount { get { return hijos.Count; } }
 
-        public Transform GetChild(int index) { return hijos[index]; }
-
-        public Transform Find(string n)
-        {
-            foreach (Transform h in hijos)
-                if (h.name == n) return h;
-            return null;
-        }
-
-        public IEnumerator GetEnumerator() { return hijos.ToArray().GetEnumerator(); }
 
         public Vector3 localPosition { get { return posicionLocal; } set { posicionLocal = value; } }
 
@@ -90,13 +78,11 @@ namespace UnityEngine
             set { rotacionLocal = padre == null ? value : Quaternion.Inverse(padre.rotation) * value; }
         }
 
-        public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 
         public Vector3 localEulerAngles { get { return rotacionLocal.eulerAngles; } set { rotacionLocal = Quaternion.Euler(value); } }
 
         public void Rotate(Vector3 eulers) { rotacionLocal = rotacionLocal * Quaternion.Euler(eulers); }
 
-        public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
 
         public Vector3 TransformPoint(Vector3 p)
         {
