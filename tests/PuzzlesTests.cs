@@ -197,7 +197,7 @@ public class PuzzlesTests : Motor
         Assert.True(interfaz.activeSelf);
         Ordenes("tocar Ajustes", "tocar IrNiveles", "esperar 2.5");
         Assert.Equal(new Vector3(0f, 0f, 1f), B("Niveles").transform.position);
-        Assert.Empty(Engine.SceneObjects.Where(g => g.name == "Pieza1"));
+        Assert.DoesNotContain(Engine.SceneObjects, g => g.name == "Pieza1");
         Assert.Equal(1, DatosJuego.CentroDatos().NivelBloqueo());
         Ordenes("tocar Nivel1", "esperar 1");
         Assert.Equal("0/9", Texto("Marcador"));
@@ -222,6 +222,6 @@ public class PuzzlesTests : Motor
         d.setTipoPiezas(TipoPiezas.ROPA);
         d.setTipoJuego(TipoJuego.MEMORIA);
         Assert.Equal(1, d.NivelBloqueo());
-        Assert.Single(d.Puzzles.Where(p => p.StartsWith("ANIMALES-")));
+        Assert.Single(d.Puzzles, p => p.StartsWith("ANIMALES-"));
     }
 }
