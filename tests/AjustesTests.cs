@@ -10,8 +10,7 @@ public class AjustesTests : Motor
 {
     static void AbrirPortada()
     {
-        SceneManager.LoadScene("Portada");
-        Engine.Step();
+        AbrirEscena("Portada");
         Engine.Run(3f);
     }
 

@@ -7,8 +7,7 @@ public class JugadoresTests : Motor
 {
     static DatosJuego AbrirPortada()
     {
-        SceneManager.LoadScene("Portada");
-        UnityEngine.Engine.Step();
+        AbrirEscena("Portada");
         UnityEngine.Engine.Run(0.5f);
         DatosJuego datos = DatosJuego.CentroDatos();
         datos.setTipoJuego(TipoJuego.MEMORIA);

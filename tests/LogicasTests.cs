@@ -14,8 +14,6 @@ public class LogicasTests : Motor
 
     static void Orden(string linea) { Comandos.Ejecutar(linea); }
 
-    static int Efectos(string nombre) { return Engine.SceneObjects.Count(go => go.name == nombre + "(Clone)"); }
-
     static string Texto(GameObject go) { return go.GetComponent<TMP_Text>().text; }
 
     static Sprite Dibujo(GameObject go) { return go.GetComponent<SpriteRenderer>().sprite; }
@@ -26,8 +24,7 @@ public class LogicasTests : Motor
     static DatosJuego Portada(int idioma = 0)
     {
         PlayerPrefs.SetInt("Idioma", idioma);
-        SceneManager.LoadScene("Portada");
-        Engine.Step();
+        AbrirEscena("Portada");
         DatosJuego d = DatosJuego.CentroDatos();
         d.setTipoJuego(TipoJuego.LOGICA);
         d.setTipoPiezas(TipoPiezas.ANIMALES);
@@ -37,8 +34,7 @@ public class LogicasTests : Motor
     static void Abrir(int nivel, int idioma = 0)
     {
         Portada(idioma).EstablecerNivelActual(nivel);
-        SceneManager.LoadScene("Logicas");
-        Engine.Step();
+        AbrirEscena("Logicas");
         Engine.Run(1f);
         Assert.Equal(nivel, Crear.Nivel);
     }

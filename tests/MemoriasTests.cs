@@ -14,14 +14,12 @@ public class MemoriasTests : Motor
     // tablero ya repartido.
     static void Jugar(int nivel)
     {
-        SceneManager.LoadScene("Portada");
-        Engine.Step();
+        AbrirEscena("Portada");
         DatosJuego datos = DatosJuego.CentroDatos();
         datos.setTipoJuego(TipoJuego.MEMORIA);
         datos.setTipoPiezas(TipoPiezas.ANIMALES);
         datos.EstablecerNivelActual(nivel);
-        SceneManager.LoadScene("Memorias");
-        Engine.Step();
+        AbrirEscena("Memorias");
         Engine.Run(3f);
     }
 
@@ -40,13 +38,10 @@ public class MemoriasTests : Motor
 
     static string Marcador() { return GameObject.Find("Marcador").GetComponent<TextMeshProUGUI>().text; }
 
-    static int Efectos(string nombre) { return Engine.SceneObjects.Count(o => o.name == nombre + "(Clone)"); }
-
     [Fact]
     public void DesdeLaListaDeNivelesUnNivelAbiertoCargaMemoriasEnEseNivel()
     {
-        SceneManager.LoadScene("Portada");
-        Engine.Step();
+        AbrirEscena("Portada");
         foreach (string orden in new[] { "esperar 3", "tocar Play", "esperar 2", "tocar Memorias", "esperar 2.5",
                                          "tocar Animales", "esperar 3", "tocar Nivel1", "esperar 3" })
             Comandos.Ejecutar(orden);

@@ -15,17 +15,11 @@ public class MenuTests : Motor
 
     static BotonNivel Nivel(int n) { return Comandos.Buscar("Nivel" + n).GetComponent<BotonNivel>(); }
 
-    static void AbrirPortada()
-    {
-        SceneManager.LoadScene("Portada");
-        Engine.Step();
-    }
-
     [Fact]
     public void LaPortadaAbreSusPartesUnaTrasOtraYCreaElPrimerJugador()
     {
         PlayerPrefs.SetInt("Idioma", 1);
-        AbrirPortada();
+        AbrirEscena("Portada");
         Assert.Equal("Portada", SceneManager.GetActiveScene().name);
         Assert.Equal("primero", DatosJuego.CentroDatos().IdUsuarioActual);
         Assert.True(File.Exists(Path.Combine(carpeta, "datos.dat")));
@@ -46,7 +40,7 @@ public class MenuTests : Motor
     [Fact]
     public void ElMenuLlevaALosNivelesYVolverRetrocedeUnPanelCadaVez()
     {
-        AbrirPortada();
+        AbrirEscena("Portada");
         Engine.Run(3f);
         Orden("tocar Play");
         Engine.Run(1.5f);
@@ -91,7 +85,7 @@ public class MenuTests : Motor
     [Fact]
     public void LaListaDeNivelesBloqueaDesdeElProgresoGuardado()
     {
-        AbrirPortada();
+        AbrirEscena("Portada");
         Engine.Run(3f);
         Orden("tocar Play");
         Engine.Run(1.5f);

@@ -1,6 +1,8 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -24,6 +26,19 @@ public abstract class Motor : IDisposable
     {
         Engine.Reset(carpeta);
         Ejemplo.Escenas.Registrar();
+    }
+
+    // Carga la escena: se construye al final del fotograma.
+    protected static void AbrirEscena(string nombre)
+    {
+        SceneManager.LoadScene(nombre);
+        Engine.Step();
+    }
+
+    // Los efectos (check, cancel) que hay ahora en la escena.
+    protected static int Efectos(string nombre)
+    {
+        return Engine.SceneObjects.Count(go => go.name == nombre + "(Clone)");
     }
 
     public void Dispose()

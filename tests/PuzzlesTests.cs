@@ -34,8 +34,7 @@ public class PuzzlesTests : Motor
     static void Cargar(TipoPiezas tema, int nivel)
     {
         Datos(tema, nivel).EstablecerNivelActual(nivel);
-        SceneManager.LoadScene("Puzzles");
-        Engine.Step();
+        AbrirEscena("Puzzles");
         Engine.Run(0.5f);
     }
 
@@ -48,8 +47,7 @@ public class PuzzlesTests : Motor
     public void UnNivelAbiertoCargaPuzzlesOElTutorialQueAlTocarloCargaPuzzles()
     {
         Datos(TipoPiezas.FORMAS, 5);
-        SceneManager.LoadScene("Portada");
-        Engine.Step();
+        AbrirEscena("Portada");
         Menu("Formas");
         Ordenes("tocar Nivel4", "esperar 1");
         Assert.Equal("Tutorial1", SceneManager.GetActiveScene().name);
@@ -63,8 +61,7 @@ public class PuzzlesTests : Motor
     [Fact]
     public void Nivel1CuentaCadaPiezaColocadaYAlAcabarGuardaYMuestraLosNiveles()
     {
-        SceneManager.LoadScene("Portada");
-        Engine.Step();
+        AbrirEscena("Portada");
         Menu("Animales");
         Ordenes("tocar Nivel1", "esperar 2");
         Assert.Equal("0/9", Texto("Marcador"));

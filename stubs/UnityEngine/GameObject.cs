@@ -112,7 +112,7 @@ namespace UnityEngine
         {
             if (!activeInHierarchy) return;
             foreach (Component c in componentes.ToArray())
-                if (c is MonoBehaviour mb && Engine.Llamar(mb, methodName)) { }
+                if (c is MonoBehaviour mb) Engine.Llamar(mb, methodName);
         }
 
         public static GameObject Find(string name)

@@ -125,7 +125,7 @@ namespace UnityEngine
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     bool serializado = f.IsPublic || f.IsDefined(typeof(SerializeField), false);
-                    if (!delMotor && (!serializado || f.IsNotSerialized)) continue;
+                    if (!delMotor && (!serializado || f.IsDefined(typeof(NonSerializedAttribute), false))) continue;
                     f.SetValue(destino, Reasignar(f.GetValue(origen), mapa));
                 }
             }
