@@ -146,7 +146,7 @@ namespace Ejemplo
                 cosa.AddComponent<BoxCollider2D>().size = new Vector2(5f, 5f);
                 cosa.AddComponent<AudioSource>();
                 cosa.AddComponent<SonidoPiezaLogicaCantidad>();
-                Escenas.Objeto("Animacion", cosa, 0f, 0f).AddComponent<Animator>();
+                cosa.AddComponent<Animator>();
                 cantidad.Piezas[i] = cosa;
             }
             cantidad.Titulo = Escenas.Texto("Titulo", raiz, 0f, 3.8f, string.Empty).gameObject;

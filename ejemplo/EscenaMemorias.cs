@@ -33,7 +33,7 @@ namespace Ejemplo
         }
 
         // Un tablero con sus cartas en filas, de arriba abajo y de izquierda a derecha; cada carta
-        // lleva su imagen (con el Animator que la gira) debajo.
+        // lleva el Animator que la gira, y su imagen debajo.
         static GameObject Tablero<T>(string nombre, int columnas, int filas, float ancho, float alto) where T : Memoria
         {
             GameObject tablero = Escenas.Objeto(nombre, null, 0f, 0f, 0f);
@@ -46,10 +46,10 @@ namespace Ejemplo
                 GameObject carta = Escenas.Objeto("Carta" + (i + 1), tablero, x, y);
                 carta.AddComponent<BoxCollider2D>().size = new Vector2(10f, 10f);
                 carta.AddComponent<AudioSource>();
+                carta.AddComponent<Animator>();
                 PiezaMemoria pieza = carta.AddComponent<PiezaMemoria>();
                 pieza.Imagen = Escenas.Objeto("Imagen", carta, 0f, 0f);
                 pieza.Imagen.AddComponent<SpriteRenderer>();
-                pieza.Imagen.AddComponent<Animator>();
                 memoria.Piezas[i] = carta;
             }
             return tablero;

@@ -31,14 +31,12 @@ public class PiezaLogicaCantidad : MonoBehaviour
 
     /// <summary>
     /// Only starts the disappear animation. The pieces stay active until CrearPiezas resets them.
-    /// The pieces a round left hidden are inactive, so their Animator is looked up including
-    /// inactive objects.
     /// </summary>
     public void Desaparecer()
     {
         for (int i = 0; i < Piezas.Length; i++)
         {
-            Piezas[i].GetComponentInChildren<Animator>(true).SetBool("desaparecer", true);
+            Piezas[i].GetComponentInChildren<Animator>().SetBool("desaparecer", true);
         }
     }
 
@@ -46,8 +44,7 @@ public class PiezaLogicaCantidad : MonoBehaviour
     {
         for (int i = 0; i < Piezas.Length; i++)
         {
-            // Hidden pieces are inactive too, as in Desaparecer.
-            Piezas[i].GetComponentInChildren<Animator>(true).SetBool("desaparecer", true);
+            Piezas[i].GetComponentInChildren<Animator>().SetBool("desaparecer", true);
         }
 
         // The 2 second delay gives the disappear animation time to play before new pieces are

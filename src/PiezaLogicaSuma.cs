@@ -80,8 +80,7 @@ public class PiezaLogicaSuma : MonoBehaviour {
 		//Establecemos la imagen de las piezas
 		int rand1 = Random.Range (0, PiezasPosibles.Length);
 		for (int i = 0; i < Piezas.Length; i++) {
-			// The pieces were all just hidden, so the lookup includes inactive objects.
-			Piezas[i].GetComponentInChildren<SpriteRenderer>(true).sprite=(PiezasPosibles[rand1].GetComponent<SpriteRenderer> ().sprite);
+			Piezas[i].GetComponentInChildren<SpriteRenderer>().sprite=(PiezasPosibles[rand1].GetComponent<SpriteRenderer> ().sprite);
 		}
 		// The reference is dropped before unloading, so the sprites that were not picked can be
 		// released.

@@ -143,6 +143,28 @@ public class MemoriasTests : Motor
         Assert.Equal(0f, Alfa(d));
     }
 
+    // La pausa esconde el tablero mientras una pareja fallida espera a cerrarse: al seguir, las dos
+    // cartas están tapadas, el marcador no ha cambiado y la siguiente pareja cuenta.
+    [Fact]
+    public void UnaPausaDuranteUnaParejaFallidaLaCierraYElJuegoSigue()
+    {
+        Jugar(1);
+        PiezaMemoria c = Cartas()[0], d = Cartas().First(x => x.ID != c.ID);
+        Tocar(c);
+        Tocar(d);
+        Comandos.Ejecutar("tocar Ajustes");
+        Comandos.Ejecutar("esperar 5");
+        Comandos.Ejecutar("tocar Continuar");
+        Comandos.Ejecutar("esperar 0.5");
+        Assert.True(Tapada(c) && Tapada(d));
+        Assert.Equal(100 / 255f, Alfa(c), 3);
+        Assert.Equal("0/4", Marcador());
+        Tocar(c);
+        Tocar(Pareja(c));
+        Assert.False(Tapada(c) || Tapada(Pareja(c)));
+        Assert.Equal(2, Efectos("Check"));
+    }
+
     [Fact]
     public void LaPausaDesdeUnTableroVuelveALaListaDeNivelesYDeAhiSeVaALaPortada()
     {

@@ -54,11 +54,20 @@ namespace UnityEngine
         public void Stop() { sonando = false; }
     }
 
+    // Its parameters go back to their defaults (the values set while its scene or prefab was
+    // built) when its object is deactivated, as a Unity Animator's do.
     public class Animator : Behaviour
     {
-        readonly System.Collections.Generic.Dictionary<string, bool> valores = new System.Collections.Generic.Dictionary<string, bool>();
+        System.Collections.Generic.Dictionary<string, bool> valores = new System.Collections.Generic.Dictionary<string, bool>();
+        System.Collections.Generic.Dictionary<string, bool> iniciales = new System.Collections.Generic.Dictionary<string, bool>();
 
-        public void SetBool(string name, bool value) { valores[name] = value; }
+        public void SetBool(string name, bool value)
+        {
+            valores[name] = value;
+            if (Engine.Montando(go)) iniciales[name] = value;
+        }
+
+        internal void Reiniciar() { valores = new System.Collections.Generic.Dictionary<string, bool>(iniciales); }
 
         public bool GetBool(string name) { return valores.TryGetValue(name, out bool v) && v; }
     }

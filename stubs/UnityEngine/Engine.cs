@@ -166,11 +166,15 @@ namespace UnityEngine
             Llamar(mb, "Awake");
         }
 
-        // A deactivated object stops its coroutines, as in Unity.
+        // A deactivated object stops its coroutines and resets its Animators, as in Unity.
         internal static void AlDesactivar(GameObject go)
         {
             rutinas.RemoveAll(r => r.dueño.destruido || !r.dueño.go.activeInHierarchy);
+            foreach (Animator a in go.GetComponentsInChildren<Animator>(true)) a.Reiniciar();
         }
+
+        // Whether the object is being built: in a scene that loads, or a prefab.
+        internal static bool Montando(GameObject go) { return sinCiclo > 0 || go.esRecurso; }
 
         // Calls a parameterless method by name, private or public; an IEnumerator result runs as
         // a coroutine. Exceptions are logged and kept, as Unity logs them and goes on.

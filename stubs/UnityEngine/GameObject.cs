@@ -95,16 +95,18 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>(bool includeInactive)
         {
             List<T> lista = new List<T>();
-            if (includeInactive || activeInHierarchy) Recoger(transformacion, lista, includeInactive);
+            Recoger(transformacion, lista, includeInactive);
             return lista.ToArray();
         }
 
+        // The object itself is always searched; its children only when active, or all of them
+        // with includeInactive.
         static void Recoger<T>(Transform t, List<T> lista, bool includeInactive)
         {
-            if (!includeInactive && !t.gameObject.activo) return;
             foreach (Component c in t.gameObject.componentes)
                 if (c is T x) lista.Add(x);
-            foreach (Transform hijo in t.hijos) Recoger(hijo, lista, includeInactive);
+            foreach (Transform hijo in t.hijos)
+                if (includeInactive || hijo.gameObject.activeInHierarchy) Recoger(hijo, lista, includeInactive);
         }
 
 

@@ -141,6 +141,7 @@ namespace UnityEngine
                 for (int i = 0; i < lista.Length; i++) nueva.SetValue(Reasignar(lista.GetValue(i), mapa), i);
                 return nueva;
             }
+            if (valor is IDictionary d) return Activator.CreateInstance(valor.GetType(), d);
             if (valor is IList l && valor.GetType().IsGenericType)
             {
                 IList nueva = (IList)Activator.CreateInstance(valor.GetType());
