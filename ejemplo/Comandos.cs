@@ -22,7 +22,7 @@ namespace Ejemplo
             switch (partes[0])
             {
                 case "tocar": Tocar(Buscar(partes[1])); break;
-                case "arrastrar": Arrastrar(Buscar(partes[1]), Buscar(partes[2]).transform.position); break;
+                case "arrastrar": Arrastrar(Buscar(partes[1]), Visible(Buscar(partes[2])).transform.position); break;
                 case "ajustar": Ajustar(Buscar(partes[1]), float.Parse(partes[2], CultureInfo.InvariantCulture)); break;
                 case "esperar": Engine.Run(float.Parse(partes[1], CultureInfo.InvariantCulture)); return string.Empty;
                 case "ver": return Ver();
@@ -52,9 +52,17 @@ namespace Ejemplo
 
         static Vector3 Pantalla(Vector3 mundo) { return Camera.main.WorldToScreenPoint(mundo); }
 
+        // Un jugador no puede tocar lo que no ve: un objeto que ver muestra oculto no se toca.
+        static GameObject Visible(GameObject objeto)
+        {
+            if (Oculto(objeto)) throw new ArgumentException(objeto.name + " está oculto: no se puede tocar");
+            return objeto;
+        }
+
         // Un control de interfaz llama a su manejador; lo demás se pulsa en su posición y se suelta.
         public static void Tocar(GameObject objeto)
         {
+            Visible(objeto);
             Action manejador = Escenas.ManejadorDe(objeto);
             if (manejador != null)
             {
@@ -71,7 +79,7 @@ namespace Ejemplo
         // Pulsa sobre el objeto, lo lleva hasta el destino en unos fotogramas y suelta.
         public static void Arrastrar(GameObject objeto, Vector3 destino)
         {
-            Vector3 desde = Pantalla(objeto.transform.position), hasta = Pantalla(destino);
+            Vector3 desde = Pantalla(Visible(objeto).transform.position), hasta = Pantalla(destino);
             Input.SetMouse(desde, true);
             Engine.Step();
             for (int i = 1; i <= 10; i++)

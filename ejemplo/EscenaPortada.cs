@@ -39,11 +39,20 @@ namespace Ejemplo
             p._botonAjustes.AddComponent<AbrirAjustes>().BotonPlay = p._botonPlay;
             p._botonUsuarios = Escenas.Objeto("Usuarios", portada, 7.5f, -4f);
             Escenas.Imagen(p._botonUsuarios, "usuarios");
-            p._botonUsuarios.AddComponent<Animator>();
+            p._botonUsuarios.AddComponent<Animator>().enabled = false;
+            p._botonUsuarios.AddComponent<BotonCrear>();
             p._botonPiezas = Escenas.Objeto("PiezasBoton", portada, 5.5f, -4f);
             Escenas.Imagen(p._botonPiezas, "piezas");
             p._botonPiezas.AddComponent<Animator>();
             Ajustes(p._botonAjustes, p._botonPlay);
+
+            // Los tres botones de abajo: Usuarios y PiezasBoton los esconden y los vuelven a mostrar
+            BotonesInferiores inferiores = portada.AddComponent<BotonesInferiores>();
+            inferiores._botonAjustes = p._botonAjustes;
+            inferiores._botonUsuarios = p._botonUsuarios;
+            inferiores._botonPiezas = p._botonPiezas;
+            Escenas.Manejador(p._botonUsuarios, inferiores.Animar);
+            Escenas.Manejador(p._botonPiezas, inferiores.Animar);
 
             // Los juegos
             GameObject central = Escenas.Objeto("ParteCentral", raiz, 20f, 0f, 0f);
@@ -98,7 +107,7 @@ namespace Ejemplo
             boton.GetComponent<Animator>().SetBool("desaparecer", true);
             Escenas.Efecto(boton, "boton");
             boton.AddComponent<BotonJuego>().tipo = tipo;
-            Escenas.Rotulo("Texto" + nombre, boton, x, -2f, es, ca, en).AddComponent<Formato>();
+            Escenas.Rotulo("Texto" + nombre, boton, 0f, -2f, es, ca, en).AddComponent<Formato>();
             return boton;
         }
 
@@ -138,13 +147,7 @@ namespace Ejemplo
             volumen.AddComponent<Slider>();
             CambioVolumen cv = volumen.AddComponent<CambioVolumen>();
             cv.Deslizador = volumen;
-            // El deslizador avisa también a cada Volumen de la escena, para que lo que suena tome
-            // el volumen nuevo en el momento (como hace BotonSonido).
-            Escenas.Manejador(volumen, () =>
-            {
-                cv.CambiarVolumen();
-                DatosJuego.CentroDatos().ActualizarVolumenEscena();
-            });
+            Escenas.Manejador(volumen, cv.CambiarVolumen);
 
             GameObject casilla = Escenas.Objeto("Caligrafia", panel, 0f, -3.5f);
             casilla.AddComponent<Toggle>();

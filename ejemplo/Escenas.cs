@@ -89,7 +89,6 @@ namespace Ejemplo
         public static GameObject Camara(out GameObject interfaz)
         {
             GameObject camara = Objeto("Camara", null, 0f, 0f, -10f);
-            camara.tag = "MainCamera";
             camara.AddComponent<Camera>();
             interfaz = Objeto("Interfaz", camara, 0f, 0f, 10f);
             return camara;

@@ -31,6 +31,9 @@ public class AjustesTests : Motor
     public void ElPanelDeAjustesCambiaIdiomaVolumenYFuenteYLosGuarda()
     {
         AbrirPortada();
+        // Con el panel cerrado sus botones no se ven, y no se pueden tocar
+        Assert.Contains("oculto", Assert.Throws<System.ArgumentException>(() => Comandos.Ejecutar("tocar Sonido")).Message);
+        Assert.Equal(1f, PlayerPrefs.GetFloat("Volumen"));
         GameObject play = Comandos.Buscar("Play");
         Comandos.Ejecutar("tocar Ajustes");
         Assert.False(Comandos.Buscar("Ajustes").GetComponent<Animator>().GetBool("cerrar"));
@@ -42,19 +45,22 @@ public class AjustesTests : Motor
         Comandos.Ejecutar("ajustar DeslizadorIdioma 1");
         Assert.Equal("bandera_ca", Comandos.Buscar("Bandera").GetComponent<Image>().sprite.name);
         Assert.All(Todos<Idioma>(), i => Assert.Equal(i.Catalan, i.GetComponent<TMP_Text>().text));
-        Comandos.Ejecutar("ajustar DeslizadorVolumen 0.5");
-        Assert.Equal(0.5f, DatosJuego.CentroDatos().Volumen);
-        TodosLosSonidos(0.5f, 0.3f);
         Comandos.Ejecutar("ajustar Caligrafia 0");
         TodasLasFuentes("comic SDF");
-        Comandos.Ejecutar("tocar Sonido");
-        Assert.True(Comandos.Buscar("Cruz").activeSelf);
-        TodosLosSonidos(0f, 0f);
         Comandos.Ejecutar("tocar Fuente");
         TodasLasFuentes("Escolar_G SDF");
+        // El volumen queda guardado, y lo toman los sonidos de la escena que se carga después
+        Comandos.Ejecutar("ajustar DeslizadorVolumen 0.5");
+        Assert.Equal(0.5f, PlayerPrefs.GetFloat("Volumen"));
         Comandos.Ejecutar("tocar CerrarAjustes");
         Assert.True(Comandos.Buscar("Ajustes").GetComponent<Animator>().GetBool("cerrar"));
         Assert.True(play.GetComponent<CircleCollider2D>().enabled);
+        AbrirPortada();
+        TodosLosSonidos(0.5f, 0.3f);
+        Comandos.Ejecutar("tocar Ajustes");
+        Comandos.Ejecutar("tocar Sonido");
+        Assert.True(Comandos.Buscar("Cruz").activeSelf);
+        TodosLosSonidos(0f, 0f);
 
         Reiniciar();
         AbrirPortada();
@@ -68,6 +74,7 @@ public class AjustesTests : Motor
         TodosLosSonidos(0f, 0f);
 
         // Quitar el silencio vuelve al volumen entero, no al que había antes
+        Comandos.Ejecutar("tocar Ajustes");
         Comandos.Ejecutar("tocar Sonido");
         Assert.False(Comandos.Buscar("Sonido").GetComponent<BotonSonido>().cruz.activeSelf);
         Assert.Equal(1f, DatosJuego.CentroDatos().Volumen);

@@ -143,8 +143,9 @@ public class MemoriasTests : Motor
         Assert.Equal(0f, Alfa(d));
     }
 
-    // La pausa esconde el tablero mientras una pareja fallida espera a cerrarse: al seguir, las dos
-    // cartas están tapadas, el marcador no ha cambiado y la siguiente pareja cuenta.
+    // La pausa esconde el tablero mientras una pareja fallida espera a cerrarse: al seguir, los
+    // botones de la pausa ya no se tocan, las dos cartas están tapadas, el marcador no ha cambiado
+    // y la siguiente pareja cuenta.
     [Fact]
     public void UnaPausaDuranteUnaParejaFallidaLaCierraYElJuegoSigue()
     {
@@ -156,6 +157,7 @@ public class MemoriasTests : Motor
         Comandos.Ejecutar("esperar 5");
         Comandos.Ejecutar("tocar Continuar");
         Comandos.Ejecutar("esperar 0.5");
+        Assert.Contains("oculto", Assert.Throws<System.ArgumentException>(() => Comandos.Ejecutar("tocar IrNiveles")).Message);
         Assert.True(Tapada(c) && Tapada(d));
         Assert.Equal(100 / 255f, Alfa(c), 3);
         Assert.Equal("0/4", Marcador());

@@ -82,6 +82,25 @@ public class MenuTests : Motor
         Assert.Null(GameObject.Find("Volver"));
     }
 
+    // Usuarios esconde los tres botones de abajo uno tras otro y vuelven a salir; su Animator se
+    // enciende dos segundos después de que el botón aparece.
+    [Fact]
+    public void UsuariosEscondeLosBotonesDeAbajoYVuelvenASalir()
+    {
+        AbrirEscena("Portada");
+        Engine.Run(3f);
+        Assert.False(Comandos.Buscar("Usuarios").GetComponent<Animator>().enabled);
+        Orden("tocar Usuarios");
+        Engine.Run(0.1f);
+        Assert.True(Oculto("Ajustes"));
+        Assert.False(Oculto("PiezasBoton") || Oculto("Usuarios"));
+        Engine.Run(0.4f);
+        Assert.True(Oculto("PiezasBoton") && Oculto("Usuarios"));
+        Engine.Run(1f);
+        Assert.False(Oculto("Ajustes") || Oculto("PiezasBoton") || Oculto("Usuarios"));
+        Assert.True(Comandos.Buscar("Usuarios").GetComponent<Animator>().enabled);
+    }
+
     [Fact]
     public void LaListaDeNivelesBloqueaDesdeElProgresoGuardado()
     {
@@ -91,7 +110,7 @@ public class MenuTests : Motor
         Engine.Run(1.5f);
         Orden("tocar Logicas");
         Engine.Run(2.5f);
-        Orden("tocar Casa");
+        Orden("tocar Formas");
         Engine.Run(3f);
         Assert.False(Nivel(1).candado.activeSelf);
         Assert.True(Nivel(2).candado.activeSelf);
@@ -114,7 +133,7 @@ public class MenuTests : Motor
         DatosJuego.CentroDatos().ActualizarProgreso(2);
         Orden("tocar Volver");
         Engine.Run(2.5f);
-        Orden("tocar Casa");
+        Orden("tocar Formas");
         Engine.Run(3f);
         Assert.False(Nivel(3).candado.activeSelf);
         Assert.True(Nivel(4).candado.activeSelf);

@@ -17,8 +17,6 @@ namespace UnityEngine
         internal readonly int orden;
         readonly Transform transformacion;
 
-        public string tag = "Untagged";
-
         public GameObject() : this("New Game Object") { }
 
         public GameObject(string name)
@@ -132,8 +130,6 @@ namespace UnityEngine
         public GameObject gameObject { get { return go; } }
 
         public Transform transform { get { return go.transform; } }
-
-        public string tag { get { return go.tag; } set { go.tag = value; } }
 
         public override string name { get { return go.name; } set { go.name = value; } }
 

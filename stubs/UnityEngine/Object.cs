@@ -97,7 +97,6 @@ namespace UnityEngine
         static GameObject CopiarArbol(GameObject origen, Transform padre, Dictionary<object, object> mapa)
         {
             GameObject copia = new GameObject(origen.name);
-            copia.tag = origen.tag;
             copia.activo = origen.activo;
             mapa[origen] = copia;
             mapa[origen.transform] = copia.transform;
