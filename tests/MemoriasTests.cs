@@ -36,6 +36,8 @@ public class MemoriasTests : Motor
 
     static bool Tapada(PiezaMemoria carta) { return carta.GetComponent<BoxCollider2D>().enabled; }
 
+    static AudioSource Efecto(string nombre) { return GameObject.Find(nombre + "(Clone)").GetComponent<AudioSource>(); }
+
     static string Marcador() { return GameObject.Find("Marcador").GetComponent<TextMeshProUGUI>().text; }
 
     [Fact]
@@ -66,6 +68,11 @@ public class MemoriasTests : Motor
         Assert.True(voz.isPlaying);
         Assert.StartsWith(b.ID + "_", voz.clip.name);
         Engine.Run(0.6f);
+        // La primera carta repite su propio efecto bajo el nombre; el check suena como FX
+        AudioSource primera = a.GetComponent<AudioSource>();
+        Assert.True(primera.isPlaying);
+        Assert.Equal(a.ID + "_fx", primera.clip.name);
+        Assert.Equal(0.3f, Efecto("Check").volume);
         GameObject nombre = GameObject.Find("Nombre");
         Assert.Equal(new Vector3(0f, -4.27f, 1f), nombre.transform.position);
         Assert.Equal(b.Nombre, nombre.GetComponent<TextMeshPro>().text, true);
@@ -77,6 +84,7 @@ public class MemoriasTests : Motor
         Assert.Equal(2, Efectos("Cancel"));
         Tocar(e);
         Assert.True(Tapada(e));
+        Assert.Equal(0.12f, Efecto("Cancel").volume);
         Engine.Run(1.9f);
         Assert.False(Tapada(c) || Tapada(d));
         Engine.Run(0.1f);
