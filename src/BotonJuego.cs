@@ -1,6 +1,9 @@
 using UnityEngine;
 
-// Botón de un juego (puzzles, memoria o lógica) en la parte central: elige el juego y abre las secciones
+/// <summary>
+/// A game button (puzzles, memory or logic) on the central panel: picks the game and opens the
+/// sections.
+/// </summary>
 public class BotonJuego : MonoBehaviour
 {
 	public TipoJuego tipo;

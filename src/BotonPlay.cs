@@ -1,6 +1,8 @@
 using UnityEngine;
 
-// Botón Play de la portada: lo contrario de volver a la portada con BotonPortada
+/// <summary>
+/// The cover's Play button: the reverse of going back to the cover with BotonPortada.
+/// </summary>
 public class BotonPlay : MonoBehaviour
 {
 	void OnTouchDown ()

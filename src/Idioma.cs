@@ -1,7 +1,10 @@
 using UnityEngine;
 using TMPro;
 
-// Texto en los tres idiomas: pone en su TextMeshPro (o TextMeshProUGUI) el del idioma actual
+/// <summary>
+/// A text in the three languages: puts the current language's one in its TextMeshPro (or
+/// TextMeshProUGUI).
+/// </summary>
 public class Idioma : MonoBehaviour
 {
 	public string Spanish;

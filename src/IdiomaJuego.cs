@@ -1,4 +1,6 @@
-// Idiomas del juego. DatosJuego los guarda en PlayerPrefs como 0, 1 y 2
+/// <summary>
+/// The game's languages. DatosJuego stores them in PlayerPrefs as 0, 1 and 2.
+/// </summary>
 public enum IdiomaJuego
 {
 	SPANISH = 0,

@@ -1,6 +1,8 @@
 using UnityEngine;
 
-// Raíz del menú de la Portada: da acceso a sus paneles desde cualquier script
+/// <summary>
+/// The root of the Portada menu: gives any script access to its panels.
+/// </summary>
 public class Interfaz : MonoBehaviour
 {
 	public GameObject Portada;

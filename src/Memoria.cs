@@ -1,8 +1,10 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-// Tablero de memoria: guarda sus cartas (PiezaMemoria) en orden, de la 1 a la última.
-// Memoria6, Memoria12 y Memoria16 son los tableros de 6, 12 y 16 cartas
+/// <summary>
+/// A memory board: keeps its cards (PiezaMemoria) in order, from the first to the last.
+/// Memoria6, Memoria12 and Memoria16 are the boards of 6, 12 and 16 cards.
+/// </summary>
 public class Memoria : MonoBehaviour
 {
 	// Cartas del tablero, en orden (posición 1 = Piezas[0])

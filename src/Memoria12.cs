@@ -1,4 +1,6 @@
-// Tablero de memoria de 12 cartas (la lógica está en Memoria)
+/// <summary>
+/// The 12-card memory board (the logic is in Memoria).
+/// </summary>
 public class Memoria12 : Memoria
 {
 }

@@ -1,4 +1,6 @@
-// Tablero de memoria de 16 cartas (la lógica está en Memoria)
+/// <summary>
+/// The 16-card memory board (the logic is in Memoria).
+/// </summary>
 public class Memoria16 : Memoria
 {
 }

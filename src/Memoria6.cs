@@ -1,4 +1,6 @@
-// Tablero de memoria de 6 cartas (la lógica está en Memoria)
+/// <summary>
+/// The 6-card memory board (the logic is in Memoria).
+/// </summary>
 public class Memoria6 : Memoria
 {
 }

@@ -1,7 +1,9 @@
 using UnityEngine;
 using System.Collections;
 
-// Panel de niveles: los cinco botones de nivel y el título aparecen y desaparecen uno detrás de otro
+/// <summary>
+/// The level panel: the five level buttons and the title appear and disappear one after another.
+/// </summary>
 public class Niveles : MonoBehaviour
 {
 	public GameObject _nivel1;

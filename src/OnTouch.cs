@@ -1,7 +1,9 @@
 using UnityEngine;
 
-// Va en la cámara de cada escena: al empezar una pulsación (ratón o dedo) manda OnTouchDown
-// al collider que hay debajo, salvo que el toque esté bloqueado
+/// <summary>
+/// Sits on each scene's camera: when a press starts (mouse or finger) it sends OnTouchDown to the
+/// collider underneath, unless touch is blocked.
+/// </summary>
 public class OnTouch : MonoBehaviour
 {
 	// Objeto bajo el que los juegos colocan sus piezas

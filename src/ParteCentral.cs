@@ -1,7 +1,9 @@
 using UnityEngine;
 using System.Collections;
 
-// Panel central del menú con los botones de los juegos (puzzles, memoria y lógica)
+/// <summary>
+/// The menu's central panel, with the game buttons (puzzles, memory and logic).
+/// </summary>
 public class ParteCentral : MonoBehaviour
 {
 	public GameObject _botonPuzzles;

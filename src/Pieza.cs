@@ -1,7 +1,9 @@
 using UnityEngine;
 
-// Datos de cada pieza (prefab de Resources/Piezas): su identificador, su tema,
-// cuántas cosas salen en el dibujo, y su nombre y su voz en los tres idiomas
+/// <summary>
+/// Data of each piece (a prefab in Resources/Piezas): its ID, its theme, how many things the
+/// picture shows, and its name and voice in the three languages.
+/// </summary>
 public class Pieza : MonoBehaviour
 {
 	public string		ID;

@@ -1,6 +1,8 @@
 using UnityEngine;
 
-// Puzzle de dos partes: cada parte con su imagen y su texto
+/// <summary>
+/// A two-part puzzle: each part with its picture and its text.
+/// </summary>
 public class PiezaDoble : MonoBehaviour {
 	public GameObject Parte1;
 	public GameObject Parte2;

@@ -1,7 +1,9 @@
 using UnityEngine;
 
-// Cada hueco del juego del intruso (PiezaLogicaIntruso le pone ID, Tipo y Voz).
-// Al pulsarla dice su nombre; si es un intruso se marca con el check, y si no, con la equis
+/// <summary>
+/// Each slot of the odd-one-out game (PiezaLogicaIntruso sets its ID, Tipo and Voz). Tapped, it
+/// says its name; an odd one is marked with the check, any other with the cross.
+/// </summary>
 public class PiezaIntruso : MonoBehaviour
 {
 	public string		ID;

@@ -1,4 +1,6 @@
-// Tipos de juego que se pueden elegir en el menú
+/// <summary>
+/// The game types that can be picked in the menu.
+/// </summary>
 public enum TipoJuego
 {
 	PUZZLE,

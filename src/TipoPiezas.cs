@@ -1,4 +1,6 @@
-// Temas de las piezas (cada uno con su carpeta en Resources/Piezas)
+/// <summary>
+/// The piece themes (each with its folder in Resources/Piezas).
+/// </summary>
 public enum TipoPiezas
 {
 	ANIMALES,

@@ -59,7 +59,7 @@ public class AjustesTests : Motor
         TodosLosSonidos(0.5f, 0.3f);
         Comandos.Ejecutar("tocar Ajustes");
         Comandos.Ejecutar("tocar Sonido");
-        Assert.True(Comandos.Buscar("Cruz").activeSelf);
+        Assert.True(Comandos.Buscar("Cruz").activeInHierarchy);
         TodosLosSonidos(0f, 0f);
 
         Reiniciar();
@@ -70,13 +70,13 @@ public class AjustesTests : Motor
         Assert.True(Comandos.Buscar("Caligrafia").GetComponent<Toggle>().isOn);
         TodasLasFuentes("Escolar_G SDF");
         Assert.Equal(0f, Comandos.Buscar("DeslizadorVolumen").GetComponent<Slider>().value);
-        Assert.True(Comandos.Buscar("Cruz").activeSelf);
+        Assert.True(Comandos.Buscar("Cruz").activeInHierarchy);
         TodosLosSonidos(0f, 0f);
 
         // Quitar el silencio vuelve al volumen entero, no al que había antes
         Comandos.Ejecutar("tocar Ajustes");
         Comandos.Ejecutar("tocar Sonido");
-        Assert.False(Comandos.Buscar("Sonido").GetComponent<BotonSonido>().cruz.activeSelf);
+        Assert.False(Comandos.Buscar("Sonido").GetComponent<BotonSonido>().cruz.activeInHierarchy);
         Assert.Equal(1f, DatosJuego.CentroDatos().Volumen);
         TodosLosSonidos(1f, 0.3f);
     }

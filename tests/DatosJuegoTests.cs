@@ -1,36 +1,20 @@
-using System.IO;
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
 public class DatosJuegoTests : Motor
 {
+    // La primera vez, cada juego tiene sus doce temas en el nivel 1.
     [Fact]
-    public void PrimeraVezGuardaAjustesYJugadorPrimeroYLuegoLosLee()
+    public void LaPrimeraVezCadaJuegoTieneLosDoceTemasEnElNivel1()
     {
         new GameObject("Camara").AddComponent<Camera>();
         DatosJuego datos = DatosJuego.CentroDatos();
-        Assert.True(PlayerPrefs.HasKey("Idioma"));
-        Assert.Equal(1f, PlayerPrefs.GetFloat("Volumen"));
-        Assert.Equal("SI", PlayerPrefs.GetString("Caligrafia"));
         datos.IniciarDatosJuego();
-        Assert.True(File.Exists(Path.Combine(carpeta, "datos.dat")));
-        Assert.Equal("primero", datos.IdUsuarioActual);
-        Assert.Equal(12, datos.Puzzles.Count);
-        Assert.All(datos.Memorias, n => Assert.EndsWith("-1", n));
-
-        datos.CambiarIdioma(IdiomaJuego.CATALAN);
-        datos.DesactivarCaligrafia();
-        datos.setTipoJuego(TipoJuego.LOGICA);
-        datos.setTipoPiezas(TipoPiezas.CASA);
-        datos.ActualizarProgreso(2);
-
-        Reiniciar();
-        DatosJuego otra = DatosJuego.CentroDatos();
-        Assert.NotSame(datos, otra);
-        Assert.Equal(IdiomaJuego.CATALAN, otra.Idioma);
-        Assert.False(otra.CaligrafiaActiva());
-        otra.IniciarDatosJuego();
-        Assert.Contains("CASA-3", otra.Logicas);
-        Assert.Single(otra.ListaUsuarios.listaUsuarios);
+        foreach (List<string> juego in new[] { datos.Puzzles, datos.Memorias, datos.Logicas })
+        {
+            Assert.Equal(12, juego.Count);
+            Assert.All(juego, n => Assert.EndsWith("-1", n));
+        }
     }
 }

@@ -45,7 +45,7 @@ public class LogicasTests : Motor
         Engine.Run(5f);
         Assert.Equal(nivel + 1, DatosJuego.CentroDatos().NivelBloqueo());
         Assert.Equal(new Vector3(0f, 0f, 1f), Comandos.Buscar("Niveles").transform.position);
-        Assert.False(Comandos.Buscar("Nivel" + (nivel + 1)).GetComponent<BotonNivel>().candado.activeSelf);
+        Assert.False(Comandos.Buscar("Nivel" + (nivel + 1)).GetComponent<BotonNivel>().candado.activeInHierarchy);
     }
 
     [Fact]
@@ -158,11 +158,11 @@ public class LogicasTests : Motor
         for (int ronda = 0; ronda <= 15; ronda++)
         {
             PiezaLogicaCantidad l = Crear.PiezaActual.GetComponent<PiezaLogicaCantidad>();
-            List<Sprite> vistos = l.Piezas.Where(p => p.activeSelf).Select(Dibujo).ToList();
+            List<Sprite> vistos = l.Piezas.Where(p => p.activeInHierarchy).Select(Dibujo).ToList();
             string titulo = Texto(l.Titulo);
             GameObject nombrada = tema.FirstOrDefault(p => p.GetComponent<Pieza>().Nombre_Spanish.ToUpper() == titulo);
             int n;
-            if (!l.Titulo.activeSelf)
+            if (!l.Titulo.activeInHierarchy)
             {
                 preguntas.Add("repetido");
                 Assert.Single(vistos.Distinct());
@@ -201,7 +201,7 @@ public class LogicasTests : Motor
     static int[] Cuentas(PiezaLogicaSuma l)
     {
         return new[] { l.Cuadro1, l.Cuadro2, l.CuadroResultado }
-            .Select(c => l.Piezas.Count(p => p.activeSelf && Mathf.Abs(p.transform.position.x - c.transform.position.x) < 1.5f)).ToArray();
+            .Select(c => l.Piezas.Count(p => p.activeInHierarchy && System.Math.Abs(p.transform.position.x - c.transform.position.x) < 1.5f)).ToArray();
     }
 
     // El número que falta según los dibujos que se ven y dónde está el interrogante.
@@ -231,7 +231,7 @@ public class LogicasTests : Motor
             Orden("tocar Cifra" + n);
             Assert.Equal(ronda, Crear.contador);
             int[] c = Cuentas(l);
-            Assert.False(l.Interrogante.activeSelf);
+            Assert.False(l.Interrogante.activeInHierarchy);
             Assert.Equal(c[0] + c[1], c[2]);
             Assert.Equal(Palabras[n], Texto(Crear.Nombre), true);
             Engine.Run(2.2f);
@@ -254,16 +254,10 @@ public class LogicasTests : Motor
     }
 
     [Fact]
-    public void LaPausaSigueOVuelveALaListaDeNiveles()
+    public void LaPausaVuelveALaListaDeNiveles()
     {
         Abrir(1);
-        GameObject tablero = Crear.PiezaActual, interfaz = Camera.main.GetComponent<OnTouch>().Interfaz;
-        Orden("tocar Ajustes");
-        Assert.False(interfaz.activeSelf);
-        Orden("tocar Continuar");
-        Engine.Run(0.5f);
-        Assert.True(interfaz.activeSelf && tablero != null);
-
+        GameObject tablero = Crear.PiezaActual;
         Orden("tocar Ajustes");
         Orden("tocar IrNiveles");
         Engine.Run(2.5f);

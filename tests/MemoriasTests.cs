@@ -36,9 +36,9 @@ public class MemoriasTests : Motor
 
     static bool Tapada(PiezaMemoria carta) { return carta.GetComponent<BoxCollider2D>().enabled; }
 
-    static AudioSource Efecto(string nombre) { return GameObject.Find(nombre + "(Clone)").GetComponent<AudioSource>(); }
+    static AudioSource Efecto(string nombre) { return Activo(nombre + "(Clone)").GetComponent<AudioSource>(); }
 
-    static string Marcador() { return GameObject.Find("Marcador").GetComponent<TextMeshProUGUI>().text; }
+    static string Marcador() { return Activo("Marcador").GetComponent<TextMeshProUGUI>().text; }
 
     [Fact]
     public void DesdeLaListaDeNivelesUnNivelAbiertoCargaMemoriasEnEseNivel()
@@ -73,7 +73,7 @@ public class MemoriasTests : Motor
         Assert.True(primera.isPlaying);
         Assert.Equal(a.ID + "_fx", primera.clip.name);
         Assert.Equal(0.3f, Efecto("Check").volume);
-        GameObject nombre = GameObject.Find("Nombre");
+        GameObject nombre = Activo("Nombre");
         Assert.Equal(new Vector3(0f, -4.27f, 1f), nombre.transform.position);
         Assert.Equal(b.Nombre, nombre.GetComponent<TextMeshPro>().text, true);
 
@@ -125,11 +125,11 @@ public class MemoriasTests : Motor
             Assert.True(Cartas().All(c => c.transform.localScale == new Vector3(0f, 0f, 1f)));
             Engine.Run(1.3f);
             Assert.Equal(nivel + 1, DatosJuego.CentroDatos().NivelBloqueo());
-            Assert.Null(GameObject.Find("Marcador"));
+            Assert.Null(Activo("Marcador"));
             Engine.Run(6f);
             if (nivel == 5) break;
-            Assert.Equal(new Vector3(0f, 0f, 1f), GameObject.Find("Niveles").transform.position);
-            Assert.False(Comandos.Buscar("Nivel" + (nivel + 1)).GetComponent<BotonNivel>().candado.activeSelf);
+            Assert.Equal(new Vector3(0f, 0f, 1f), Activo("Niveles").transform.position);
+            Assert.False(Comandos.Buscar("Nivel" + (nivel + 1)).GetComponent<BotonNivel>().candado.activeInHierarchy);
             Comandos.Ejecutar("tocar Nivel" + (nivel + 1));
             Engine.Run(3f);
         }
@@ -180,14 +180,14 @@ public class MemoriasTests : Motor
     {
         Jugar(1);
         Comandos.Ejecutar("tocar Ajustes");
-        Assert.False(Camera.main.GetComponent<OnTouch>().Interfaz.activeSelf);
+        Assert.False(Camera.main.GetComponent<OnTouch>().Interfaz.activeInHierarchy);
         Comandos.Ejecutar("tocar IrNiveles");
         Engine.Run(2.5f);
         Assert.Null(Camera.main.GetComponentInChildren<Memoria>());
-        Assert.Null(GameObject.Find("Nombre"));
-        Assert.Null(GameObject.Find("Marcador"));
-        Assert.Equal(new Vector3(0f, 0f, 1f), GameObject.Find("Niveles").transform.position);
-        Assert.True(Comandos.Buscar("Nivel2").GetComponent<BotonNivel>().candado.activeSelf);
+        Assert.Null(Activo("Nombre"));
+        Assert.Null(Activo("Marcador"));
+        Assert.Equal(new Vector3(0f, 0f, 1f), Activo("Niveles").transform.position);
+        Assert.True(Comandos.Buscar("Nivel2").GetComponent<BotonNivel>().candado.activeInHierarchy);
         Comandos.Ejecutar("tocar IrPortada");
         Assert.Equal("Portada", SceneManager.GetActiveScene().name);
     }

@@ -24,17 +24,17 @@ public class MenuTests : Motor
         Assert.Equal("primero", DatosJuego.CentroDatos().IdUsuarioActual);
         Assert.True(File.Exists(Path.Combine(carpeta, "datos.dat")));
         Engine.Step();
-        Assert.Null(GameObject.Find("Chica"));
+        Assert.Null(Activo("Chica"));
         Engine.Run(0.35f);
-        Assert.NotNull(GameObject.Find("Chica"));
-        Assert.Null(GameObject.Find("Play"));
+        Assert.NotNull(Activo("Chica"));
+        Assert.Null(Activo("Play"));
         Engine.Run(0.9f);
-        Assert.NotNull(GameObject.Find("Play"));
-        Assert.Null(GameObject.Find("Flecha"));
+        Assert.NotNull(Activo("Play"));
+        Assert.Null(Activo("Flecha"));
         Engine.Run(1.3f);
-        Assert.NotNull(GameObject.Find("Flecha"));
+        Assert.NotNull(Activo("Flecha"));
         Assert.Equal(IdiomaJuego.CATALAN, DatosJuego.CentroDatos().Idioma);
-        Assert.Equal("Aprèn jugant", GameObject.Find("Titulo").GetComponent<TMPro.TextMeshPro>().text);
+        Assert.Equal("Aprèn jugant", Activo("Titulo").GetComponent<TMPro.TextMeshPro>().text);
     }
 
     [Fact]
@@ -46,7 +46,7 @@ public class MenuTests : Motor
         Engine.Run(1.5f);
         Assert.Equal(Vector3.zero, Posicion("ParteCentral"));
         Assert.False(Oculto("Memorias"));
-        Assert.True(Comandos.Buscar("Volver").activeSelf);
+        Assert.True(Comandos.Buscar("Volver").activeInHierarchy);
         Orden("tocar Memorias");
         Engine.Run(2.5f);
         Assert.Equal(TipoJuego.MEMORIA, DatosJuego.CentroDatos().getTipoJuego());
@@ -79,7 +79,7 @@ public class MenuTests : Motor
         Engine.Run(3f);
         Assert.Equal(Vector3.zero, Posicion("Portada"));
         Assert.False(Oculto("Play"));
-        Assert.Null(GameObject.Find("Volver"));
+        Assert.Null(Activo("Volver"));
     }
 
     // Usuarios esconde los tres botones de abajo uno tras otro y vuelven a salir; su Animator se
@@ -112,22 +112,22 @@ public class MenuTests : Motor
         Engine.Run(2.5f);
         Orden("tocar Formas");
         Engine.Run(3f);
-        Assert.False(Nivel(1).candado.activeSelf);
-        Assert.True(Nivel(2).candado.activeSelf);
-        Assert.True(Nivel(5).candado.activeSelf);
+        Assert.False(Nivel(1).candado.activeInHierarchy);
+        Assert.True(Nivel(2).candado.activeInHierarchy);
+        Assert.True(Nivel(5).candado.activeInHierarchy);
 
         Orden("tocar Nivel2");
         Engine.Run(1.5f);
         Assert.True(Comandos.Buscar("Bloqueo").GetComponent<TutorialBloqueo>().Visible());
         Assert.False(Comandos.Buscar("Dino").GetComponent<Animator>().GetBool("desaparecer"));
-        Assert.Null(GameObject.Find("Nivel1"));
+        Assert.Null(Activo("Nivel1"));
         Orden("tocar Volver");
         Assert.Equal(Vector3.zero, Posicion("Niveles"));
         Orden("tocar Bloqueo");
         Engine.Run(1.5f);
         Assert.False(Comandos.Buscar("Bloqueo").GetComponent<TutorialBloqueo>().Visible());
         Assert.True(Comandos.Buscar("Dino").GetComponent<Animator>().GetBool("desaparecer"));
-        Assert.NotNull(GameObject.Find("Nivel1"));
+        Assert.NotNull(Activo("Nivel1"));
         Assert.Equal("Portada", SceneManager.GetActiveScene().name);
 
         DatosJuego.CentroDatos().ActualizarProgreso(2);
@@ -135,10 +135,10 @@ public class MenuTests : Motor
         Engine.Run(2.5f);
         Orden("tocar Formas");
         Engine.Run(3f);
-        Assert.False(Nivel(3).candado.activeSelf);
-        Assert.True(Nivel(4).candado.activeSelf);
+        Assert.False(Nivel(3).candado.activeInHierarchy);
+        Assert.True(Nivel(4).candado.activeInHierarchy);
         GameObject efecto = Engine.SceneObjects.Single(go => go.name == "EfectoLevelActual(Clone)");
         Assert.Equal("Nivel3", efecto.transform.parent.name);
-        Assert.True(efecto.activeSelf);
+        Assert.True(efecto.activeInHierarchy);
     }
 }

@@ -16,7 +16,6 @@ public abstract class Motor : IDisposable
     {
         carpeta = Path.Combine(Path.GetTempPath(), "juego-pruebas", Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(carpeta);
-        UnityEngine.Random.InitState(7);
         Engine.Reset(carpeta);
         Ejemplo.Escenas.Registrar();
     }
@@ -33,6 +32,12 @@ public abstract class Motor : IDisposable
     {
         SceneManager.LoadScene(nombre);
         Engine.Step();
+    }
+
+    // El primer objeto activo de la escena con ese nombre, o null.
+    protected static GameObject Activo(string nombre)
+    {
+        return Engine.SceneObjects.FirstOrDefault(go => go.name == nombre && go.activeInHierarchy);
     }
 
     // Los efectos (check, cancel) que hay ahora en la escena.

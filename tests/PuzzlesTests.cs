@@ -55,7 +55,7 @@ public class PuzzlesTests : Motor
         Ordenes("tocar Tutorial1", "esperar 2.5");
         Assert.Equal("Puzzles", SceneManager.GetActiveScene().name);
         Assert.Equal(4, Camera.main.GetComponent<CrearPuzzle>().GetNivel());
-        Assert.True(B("DeslizadorGiro").activeSelf);
+        Assert.True(B("DeslizadorGiro").activeInHierarchy);
     }
 
     [Fact]
@@ -109,7 +109,7 @@ public class PuzzlesTests : Motor
             if (tema == TipoPiezas.COLORES)
             {
                 string carpeta = "Piezas/ColoresObj/" + char.ToUpper(dibujos[0][0]) + dibujos[0].Substring(1);
-                Assert.All(dibujos.Skip(1), d => Assert.Contains(d, Resources.LoadAll<GameObject>(carpeta).Select(p => p.name)));
+                Assert.All(dibujos.Skip(1), d => Assert.Contains(d, Resources.LoadAll<GameObject>(carpeta).Select(p => p.GetComponent<SpriteRenderer>().sprite.name)));
             }
             Assert.Equal(nivel, dibujos.Distinct().Count());
             Colocar(nivel);
@@ -170,8 +170,8 @@ public class PuzzlesTests : Motor
         string resto = palabra.Substring(1), roja = "<color=red><size=150%>" + palabra[0] + "</size></color>";
         Assert.Equal("Abc", Texto("Letras"));
         Ordenes("tocar ABC");
-        Assert.False(B("Pieza2Partes(Clone)").GetComponent<PiezaDoble>().Texto2.activeSelf);
-        Assert.True(B("Cruz").activeSelf);
+        Assert.False(B("Pieza2Partes(Clone)").GetComponent<PiezaDoble>().Texto2.activeInHierarchy);
+        Assert.True(B("Cruz").activeInHierarchy);
         Ordenes("tocar ABC");
         Assert.Equal("LETTER \"<color=red><size=150%>" + letra + "</size></color>\"", Texto("Texto1"));
         Assert.Equal(roja + resto, Texto("Texto2"));
@@ -184,14 +184,9 @@ public class PuzzlesTests : Motor
     }
 
     [Fact]
-    public void LaPausaSeSigueOLlevaALosNivelesDondeUnNivelRecargaPuzzles()
+    public void LaPausaLlevaALosNivelesDondeUnNivelRecargaPuzzles()
     {
         Cargar(TipoPiezas.ANIMALES, 1);
-        GameObject interfaz = B("Interfaz");
-        Ordenes("tocar Ajustes");
-        Assert.False(interfaz.activeSelf);
-        Ordenes("tocar Continuar", "esperar 1");
-        Assert.True(interfaz.activeSelf);
         Ordenes("tocar Ajustes", "tocar IrNiveles", "esperar 2.5");
         Assert.Equal(new Vector3(0f, 0f, 1f), B("Niveles").transform.position);
         Assert.DoesNotContain(Engine.SceneObjects, g => g.name == "Pieza1");

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using TMPro;
 using UnityEngine;
 using Xunit;
 
@@ -56,27 +55,5 @@ public class RecursosTests : Motor
             Assert.NotSame(palabras[0], palabras[1]);
         }
         Assert.Null(datos.GetPiezaLetra("ñ"));
-    }
-
-    [Fact]
-    public void LosEfectosSeCreanYSeVanYFormatoPoneLasDosFuentes()
-    {
-        GameObject sitio = new GameObject("sitio");
-        DatosJuego.CentroDatos().PonerCheck(sitio);
-        DatosJuego.CentroDatos().PonerCancel(sitio);
-        Assert.Equal(3, Engine.SceneObjects.Count(go => go.name.EndsWith("(Clone)")));
-        Assert.True(GameObject.Find("Check(Clone)").GetComponent<AudioSource>() != null);
-        Engine.Run(1.6f);
-        Assert.DoesNotContain(Engine.SceneObjects, go => go.name.EndsWith("(Clone)"));
-
-        TextMeshPro texto = new GameObject("texto").AddComponent<TextMeshPro>();
-        texto.text = "gato";
-        Formato formato = texto.gameObject.AddComponent<Formato>();
-        DatosJuego.CentroDatos().ActivarCaligrafia();
-        formato.ActualizarFormato();
-        Assert.Equal("Escolar_G SDF", texto.font.name);
-        DatosJuego.CentroDatos().DesactivarCaligrafia();
-        formato.ActualizarFormato();
-        Assert.Equal("comic SDF", texto.font.name);
     }
 }

@@ -9,7 +9,7 @@ namespace UnityEngine
 {
     public enum SystemLanguage { Catalan, English, Spanish, Unknown }
 
-    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+    public enum NetworkReachability { NotReachable }
 
     public static class Application
     {
@@ -42,17 +42,15 @@ namespace UnityEngine
         public static int masterTextureLimit;
     }
 
-    public static class Screen
+    static class Screen
     {
-        public const int width = 1920;
-        public const int height = 1080;
+        internal const int width = 1920;
+        internal const int height = 1080;
     }
 
     public static class Debug
     {
         public static void Log(object message) { Console.Error.WriteLine(message); }
-
-        public static void LogError(object message) { Console.Error.WriteLine(message); }
     }
 
     public static class PlayerPrefs

@@ -17,7 +17,6 @@ namespace UnityEngine
     public class Renderer : Component
     {
         public bool enabled = true;
-        public Material material;
         public Material sharedMaterial;
     }
 
@@ -29,7 +28,7 @@ namespace UnityEngine
         public Color color = Color.white;
     }
 
-    public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+    public enum TextAnchor { MiddleCenter }
 
     [RequireComponent(typeof(MeshRenderer))]
     public class TextMesh : Component
@@ -92,7 +91,6 @@ namespace UnityEngine.UI
     public class Image : Behaviour
     {
         public Sprite sprite;
-        public Color color = Color.white;
     }
 }
 

@@ -13,7 +13,7 @@ namespace UnityEngine
     public static class Engine
     {
         // One frame lasts one FixedUpdate step.
-        public const float Frame = 0.02f;
+        const float Frame = 0.02f;
 
         static readonly List<GameObject> escena = new List<GameObject>();
         static readonly Dictionary<string, Action> constructores = new Dictionary<string, Action>();
@@ -30,13 +30,13 @@ namespace UnityEngine
         // Exceptions thrown by the game's code: logged as Unity does, and kept for the tests.
         public static readonly List<Exception> Errors = new List<Exception>();
 
-        public static long FrameCount { get; private set; }
+        static long FrameCount;
 
-        public static double Time { get { return FrameCount * (double)Frame; } }
+        static double Time { get { return FrameCount * (double)Frame; } }
 
-        public static string ActiveScene { get; private set; } = string.Empty;
+        internal static string ActiveScene { get; private set; } = string.Empty;
 
-        public static string ResourcesPath = Path.Combine(AppContext.BaseDirectory, "Resources");
+        internal static readonly string ResourcesPath = Path.Combine(AppContext.BaseDirectory, "Resources");
 
         // A clean engine whose saved data (PlayerPrefs, persistentDataPath) lives in the folder given.
         public static void Reset(string persistentDataPath)
@@ -170,7 +170,7 @@ namespace UnityEngine
         internal static void AlDesactivar(GameObject go)
         {
             rutinas.RemoveAll(r => r.dueño.destruido || !r.dueño.go.activeInHierarchy);
-            foreach (Animator a in go.GetComponentsInChildren<Animator>(true)) a.Reiniciar();
+            foreach (Animator a in go.ComponentesEnArbol<Animator>(true)) a.Reiniciar();
         }
 
         // Whether the object is being built: in a scene that loads, or a prefab.
@@ -210,33 +210,17 @@ namespace UnityEngine
             invocaciones.Add(new Invocacion { dueño = mb, metodo = metodo, momento = Time + segundos });
         }
 
-        internal static void CancelarInvoke(MonoBehaviour mb, string metodo)
-        {
-            invocaciones.RemoveAll(i => i.dueño == mb && (metodo == null || i.metodo == metodo));
-        }
-
-        internal static bool Invocando(MonoBehaviour mb, string metodo)
-        {
-            return invocaciones.Exists(i => i.dueño == mb && i.metodo == metodo);
-        }
-
-        internal static Coroutine IniciarRutina(MonoBehaviour mb, IEnumerator e)
+        internal static void IniciarRutina(MonoBehaviour mb, IEnumerator e)
         {
             if (!mb.go.activeInHierarchy)
             {
-                Debug.LogError("Coroutine couldn't be started because the the game object '" + mb.name + "' is inactive!");
-                return null;
+                Console.Error.WriteLine("StartCoroutine on '" + mb.name + "': its object is inactive, so nothing runs.");
+                return;
             }
-            Rutina r = new Rutina { dueño = mb, señal = new Coroutine() };
+            Rutina r = new Rutina { dueño = mb };
             r.pila.Push(e);
             rutinas.Add(r);
             Avanzar(r);
-            return r.señal;
-        }
-
-        internal static void PararRutina(MonoBehaviour mb, Coroutine c)
-        {
-            rutinas.RemoveAll(r => r.dueño == mb && (c == null || r.señal == c));
         }
 
         static void Avanzar(Rutina r)
@@ -259,7 +243,6 @@ namespace UnityEngine
                 r.hasta = y is WaitForSeconds w ? Time + w.segundos : 0;
                 return;
             }
-            r.señal.terminada = true;
             rutinas.Remove(r);
         }
 
@@ -334,7 +317,6 @@ namespace UnityEngine
         {
             public MonoBehaviour dueño;
             public readonly Stack<IEnumerator> pila = new Stack<IEnumerator>();
-            public Coroutine señal;
             public long frame;
             public double hasta;
         }

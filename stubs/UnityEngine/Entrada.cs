@@ -4,11 +4,10 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Began }
 
     public struct Touch
     {
-        public int fingerId;
         public Vector2 position;
         public Vector2 deltaPosition;
         public TouchPhase phase;
@@ -45,7 +44,6 @@ namespace UnityEngine
 
         public static bool GetMouseButtonDown(int button) { return button == 0 && bajada; }
 
-
         public static int touchCount { get { return toques.Count; } }
 
         public static Touch GetTouch(int index) { return toques[index]; }
@@ -53,7 +51,8 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public float orthographicSize = 5f;
+        // Half the screen's height in world units.
+        const float orthographicSize = 5f;
 
         // The first active, enabled camera of the scene.
         public static Camera main
@@ -83,8 +82,6 @@ namespace UnityEngine
 
     public class Collider2D : Behaviour
     {
-        public Vector2 offset;
-
         internal virtual bool Contiene(Vector2 p) { return false; }
 
         public bool OverlapPoint(Vector2 point) { return enabled && gameObject.activeInHierarchy && Contiene(point); }
@@ -96,7 +93,7 @@ namespace UnityEngine
 
         internal override bool Contiene(Vector2 p)
         {
-            Vector3 centro = transform.TransformPoint(offset);
+            Vector3 centro = transform.position;
             Vector3 e = transform.lossyScale;
             return System.Math.Abs(p.x - centro.x) <= System.Math.Abs(size.x * e.x) / 2f && System.Math.Abs(p.y - centro.y) <= System.Math.Abs(size.y * e.y) / 2f;
         }
@@ -108,10 +105,10 @@ namespace UnityEngine
 
         internal override bool Contiene(Vector2 p)
         {
-            Vector3 centro = transform.TransformPoint(offset);
+            Vector3 centro = transform.position;
             Vector3 e = transform.lossyScale;
             float r = radius * System.Math.Max(System.Math.Abs(e.x), System.Math.Abs(e.y));
-            return Vector2.Distance(p, centro) <= r;
+            return (p - (Vector2)centro).magnitude <= r;
         }
     }
 

@@ -6,7 +6,7 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-    public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
+    public enum SendMessageOptions { DontRequireReceiver }
 
     public sealed class GameObject : Object
     {
@@ -30,8 +30,6 @@ namespace UnityEngine
         public Transform transform { get { return transformacion; } }
 
         public GameObject gameObject { get { return this; } }
-
-        public bool activeSelf { get { return activo; } }
 
         public bool activeInHierarchy
         {
@@ -64,7 +62,7 @@ namespace UnityEngine
         public Component AddComponent(Type tipo)
         {
             foreach (RequireComponent r in tipo.GetCustomAttributes(typeof(RequireComponent), true))
-                if (GetComponent(r.m_Type0) == null) AddComponent(r.m_Type0 == typeof(Renderer) ? typeof(MeshRenderer) : r.m_Type0);
+                if (GetComponent(r.tipo) == null) AddComponent(r.tipo == typeof(Renderer) ? typeof(MeshRenderer) : r.tipo);
             Component c = (Component)Activator.CreateInstance(tipo, true);
             Adjuntar(c);
             if (c is MonoBehaviour mb && activeInHierarchy) Engine.DespertarComponente(mb);
@@ -80,17 +78,15 @@ namespace UnityEngine
             return null;
         }
 
-        public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
-
-        public T GetComponentInChildren<T>(bool includeInactive)
+        public T GetComponentInChildren<T>()
         {
-            T[] todos = GetComponentsInChildren<T>(includeInactive);
+            T[] todos = GetComponentsInChildren<T>();
             return todos.Length > 0 ? todos[0] : default(T);
         }
 
-        public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
+        public T[] GetComponentsInChildren<T>() { return ComponentesEnArbol<T>(false); }
 
-        public T[] GetComponentsInChildren<T>(bool includeInactive)
+        internal T[] ComponentesEnArbol<T>(bool includeInactive)
         {
             List<T> lista = new List<T>();
             Recoger(transformacion, lista, includeInactive);
@@ -107,19 +103,11 @@ namespace UnityEngine
                 if (includeInactive || hijo.gameObject.activeInHierarchy) Recoger(hijo, lista, includeInactive);
         }
 
-
         public void SendMessage(string methodName, SendMessageOptions options)
         {
             if (!activeInHierarchy) return;
             foreach (Component c in componentes.ToArray())
                 if (c is MonoBehaviour mb) Engine.Llamar(mb, methodName);
-        }
-
-        public static GameObject Find(string name)
-        {
-            foreach (GameObject go in Engine.ObjetosEscena())
-                if (go.activeInHierarchy && go.name == name) return go;
-            return null;
         }
     }
 
@@ -135,21 +123,15 @@ namespace UnityEngine
 
         public T GetComponent<T>() { return go.GetComponent<T>(); }
 
-
-
         public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
 
-
         public T[] GetComponentsInChildren<T>() { return go.GetComponentsInChildren<T>(); }
-
-
-
     }
 
     public class Behaviour : Component
     {
         public bool enabled = true;
 
-        public bool isActiveAndEnabled { get { return enabled && go.activeInHierarchy; } }
+        internal bool isActiveAndEnabled { get { return enabled && go.activeInHierarchy; } }
     }
 }

@@ -11,13 +11,8 @@ namespace UnityEngine
 
         public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
 
-        public Vector3(float x, float y) : this(x, y, 0f) { }
-
         public static Vector3 zero { get { return new Vector3(0f, 0f, 0f); } }
         public static Vector3 one { get { return new Vector3(1f, 1f, 1f); } }
-
-        public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
-
 
         public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
         public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
@@ -52,38 +47,27 @@ namespace UnityEngine
         public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0f); }
         public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
         public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
-        public static bool operator ==(Vector2 a, Vector2 b) { return a.x == b.x && a.y == b.y; }
-        public static bool operator !=(Vector2 a, Vector2 b) { return !(a == b); }
-
-        public override bool Equals(object o) { return o is Vector2 v && v == this; }
-        public override int GetHashCode() { return HashCode.Combine(x, y); }
 
         public float magnitude { get { return (float)Math.Sqrt(x * x + y * y); } }
 
-        public static float Distance(Vector2 a, Vector2 b) { return (a - b).magnitude; }
-
-        public override string ToString()
-        {
-            return string.Format(CultureInfo.InvariantCulture, "({0:0.##}, {1:0.##})", x, y);
-        }
     }
 
     public struct Quaternion
     {
-        public float x, y, z, w;
+        internal float x, y, z, w;
 
-        public Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
+        internal Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
 
         public static Quaternion identity { get { return new Quaternion(0f, 0f, 0f, 1f); } }
 
         // Unity's order: z first, then x, then y.
-        public static Quaternion Euler(float ex, float ey, float ez)
+        internal static Quaternion Euler(float ex, float ey, float ez)
         {
             Quaternion qx = Eje(1, 0, 0, ex), qy = Eje(0, 1, 0, ey), qz = Eje(0, 0, 1, ez);
             return qy * qx * qz;
         }
 
-        public static Quaternion Euler(Vector3 e) { return Euler(e.x, e.y, e.z); }
+        internal static Quaternion Euler(Vector3 e) { return Euler(e.x, e.y, e.z); }
 
         static Quaternion Eje(float ax, float ay, float az, float grados)
         {
@@ -113,7 +97,7 @@ namespace UnityEngine
             return g >= 360.0 ? 0f : (float)g;
         }
 
-        public static Quaternion Inverse(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
+        internal static Quaternion Inverse(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
 
         public static Quaternion operator *(Quaternion a, Quaternion b)
         {
@@ -136,8 +120,6 @@ namespace UnityEngine
         {
             return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
         }
-
-
     }
 
     public struct Color
@@ -146,21 +128,8 @@ namespace UnityEngine
 
         public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
 
-        public Color(float r, float g, float b) : this(r, g, b, 1f) { }
-
-        public static Color white { get { return new Color(1f, 1f, 1f, 1f); } }
+        internal static Color white { get { return new Color(1f, 1f, 1f, 1f); } }
         public static Color black { get { return new Color(0f, 0f, 0f, 1f); } }
-
-        public static bool operator ==(Color x, Color y) { return x.r == y.r && x.g == y.g && x.b == y.b && x.a == y.a; }
-        public static bool operator !=(Color x, Color y) { return !(x == y); }
-
-        public override bool Equals(object o) { return o is Color c && c == this; }
-        public override int GetHashCode() { return HashCode.Combine(r, g, b, a); }
-
-        public override string ToString()
-        {
-            return string.Format(CultureInfo.InvariantCulture, "RGBA({0:0.###}, {1:0.###}, {2:0.###}, {3:0.###})", r, g, b, a);
-        }
     }
 
     public struct Color32
@@ -181,22 +150,17 @@ namespace UnityEngine
 
     public static class Mathf
     {
-
         public static float Clamp(float value, float min, float max) { return value < min ? min : value > max ? max : value; }
-        public static float Abs(float f) { return Math.Abs(f); }
-        public static float Clamp01(float value) { return Clamp(value, 0f, 1f); }
+        internal static float Clamp01(float value) { return Clamp(value, 0f, 1f); }
     }
 
     public static class Random
     {
-        static System.Random generador = new System.Random();
-
-        public static void InitState(int seed) { generador = new System.Random(seed); }
+        static readonly System.Random generador = new System.Random();
 
         // int: max excluded (min when max <= min); float: both ends included.
         public static int Range(int min, int max) { return max <= min ? min : generador.Next(min, max); }
 
         public static float Range(float min, float max) { return min + (float)generador.NextDouble() * (max - min); }
-
     }
 }

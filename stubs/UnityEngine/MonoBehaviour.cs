@@ -11,26 +11,13 @@ namespace UnityEngine
 
         public void Invoke(string methodName, float time) { Engine.ProgramarInvoke(this, methodName, time); }
 
-
-
-
-        public Coroutine StartCoroutine(IEnumerator routine) { return Engine.IniciarRutina(this, routine); }
-
-
-
+        public void StartCoroutine(IEnumerator routine) { Engine.IniciarRutina(this, routine); }
     }
 
-    public class YieldInstruction { }
-
-    public sealed class WaitForSeconds : YieldInstruction
+    public sealed class WaitForSeconds
     {
         internal readonly float segundos;
 
         public WaitForSeconds(float seconds) { segundos = seconds; }
-    }
-
-    public sealed class Coroutine : YieldInstruction
-    {
-        internal bool terminada;
     }
 }

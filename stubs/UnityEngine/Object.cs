@@ -40,7 +40,6 @@ namespace UnityEngine
             if (obj) Engine.ProgramarDestruccion(obj, t);
         }
 
-
         public static void DontDestroyOnLoad(Object target)
         {
             GameObject go = target as GameObject ?? (target as Component)?.gameObject;
@@ -61,33 +60,25 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
-            return (T)Clonar(original, position, rotation, null);
+            return (T)Clonar(original, position, rotation);
         }
 
         // Copies the whole tree of a GameObject (or of a component's GameObject); references that
         // point inside the original tree point at the copies.
-        static Object Clonar(Object original, Vector3? posicion, Quaternion? rotacion, Transform padre)
+        static Object Clonar(Object original, Vector3 posicion, Quaternion rotacion)
         {
-            if (!original) throw new ArgumentException("The Object you want to instantiate is null.");
+            if (!original) throw new ArgumentException("Instantiate: there is nothing to copy, the original is null or destroyed.");
             GameObject origen = original as GameObject ?? ((Component)original).gameObject;
             Dictionary<object, object> mapa = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
             GameObject copia;
             using (Engine.SinCicloDeVida())
             {
-                copia = CopiarArbol(origen, padre, mapa);
+                copia = CopiarArbol(origen, null, mapa);
                 copia.name = origen.name + "(Clone)";
                 foreach (KeyValuePair<object, object> par in mapa)
                     if (par.Key is Component c && !(c is Transform)) CopiarCampos(c, (Component)par.Value, mapa);
-                if (padre == null)
-                {
-                    if (posicion.HasValue) copia.transform.position = posicion.Value;
-                    if (rotacion.HasValue) copia.transform.rotation = rotacion.Value;
-                }
-                else if (posicion.HasValue)
-                {
-                    copia.transform.position = posicion.Value;
-                    copia.transform.rotation = rotacion.Value;
-                }
+                copia.transform.position = posicion;
+                copia.transform.rotation = rotacion;
             }
             Engine.Despertar(copia);
             if (original is GameObject) return copia;
@@ -157,8 +148,8 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public class RequireComponent : Attribute
     {
-        public Type m_Type0;
-        public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
+        internal readonly Type tipo;
+        public RequireComponent(Type requiredComponent) { tipo = requiredComponent; }
     }
 }
 
@@ -167,7 +158,6 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Field)]
     public class RangeAttribute : Attribute
     {
-        public readonly float min, max;
-        public RangeAttribute(float min, float max) { this.min = min; this.max = max; }
+        public RangeAttribute(float min, float max) { }
     }
 }

@@ -5,12 +5,9 @@ using UnityEngine;
 
 namespace TMPro
 {
-    public enum TextAlignmentOptions { TopLeft, Top, TopRight, Left, Center, Right, BottomLeft, Bottom, BottomRight }
+    public enum TextAlignmentOptions { Center }
 
-    public class TMP_FontAsset : Object
-    {
-        public Material material;
-    }
+    public class TMP_FontAsset : Object { }
 
     public class TMP_TextInfo
     {

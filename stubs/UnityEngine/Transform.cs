@@ -19,7 +19,7 @@ namespace UnityEngine
             set { SetParent(value, true); }
         }
 
-        public Transform root
+        internal Transform root
         {
             get
             {
@@ -28,7 +28,6 @@ namespace UnityEngine
                 return t;
             }
         }
-
 
         public void SetParent(Transform p, bool worldPositionStays)
         {
@@ -53,15 +52,13 @@ namespace UnityEngine
 
         static float Dividir(float a, float b) { return b == 0f ? a : a / b; }
 
-
-
         public Vector3 localPosition { get { return posicionLocal; } set { posicionLocal = value; } }
 
         public Quaternion localRotation { get { return rotacionLocal; } set { rotacionLocal = value; } }
 
         public Vector3 localScale { get { return escalaLocal; } set { escalaLocal = value; } }
 
-        public Vector3 lossyScale
+        internal Vector3 lossyScale
         {
             get { return padre == null ? escalaLocal : Vector3.Scale(padre.lossyScale, escalaLocal); }
         }
@@ -78,18 +75,16 @@ namespace UnityEngine
             set { rotacionLocal = padre == null ? value : Quaternion.Inverse(padre.rotation) * value; }
         }
 
-
         public Vector3 localEulerAngles { get { return rotacionLocal.eulerAngles; } set { rotacionLocal = Quaternion.Euler(value); } }
 
         public void Rotate(Vector3 eulers) { rotacionLocal = rotacionLocal * Quaternion.Euler(eulers); }
 
-
-        public Vector3 TransformPoint(Vector3 p)
+        internal Vector3 TransformPoint(Vector3 p)
         {
             return position + rotation * Vector3.Scale(lossyScale, p);
         }
 
-        public Vector3 InverseTransformPoint(Vector3 p)
+        internal Vector3 InverseTransformPoint(Vector3 p)
         {
             Vector3 local = Quaternion.Inverse(rotation) * (p - position);
             Vector3 e = lossyScale;
