@@ -159,6 +159,8 @@ public class LogicasTests : Motor
         {
             PiezaLogicaCantidad l = Crear.PiezaActual.GetComponent<PiezaLogicaCantidad>();
             List<Sprite> vistos = l.Piezas.Where(p => p.activeInHierarchy).Select(Dibujo).ToList();
+            // Cada ronda los dibujos vuelven a verse: su Animator ya no dice desaparecer
+            Assert.All(l.Piezas.Where(p => p.activeInHierarchy), p => Assert.False(p.GetComponent<Animator>().GetBool("desaparecer")));
             string titulo = Texto(l.Titulo);
             GameObject nombrada = tema.FirstOrDefault(p => p.GetComponent<Pieza>().Nombre_Spanish.ToUpper() == titulo);
             int n;

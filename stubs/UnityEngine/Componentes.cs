@@ -54,7 +54,7 @@ namespace UnityEngine
     }
 
     // Its parameters go back to their defaults (the values set while its scene or prefab was
-    // built) when its object is deactivated, as a Unity Animator's do.
+    // built) when its object becomes active again, as a Unity Animator's do.
     public class Animator : Behaviour
     {
         System.Collections.Generic.Dictionary<string, bool> valores = new System.Collections.Generic.Dictionary<string, bool>();

@@ -152,10 +152,12 @@ namespace UnityEngine
                         if (c is MonoBehaviour mb) DespertarComponente(mb);
         }
 
-        // Calls Awake on every behaviour of an object tree that has become active.
+        // Calls Awake on every behaviour of an object tree that has become active; its Animators
+        // start again from their defaults, as in Unity.
         internal static void Despertar(GameObject raiz)
         {
             if (raiz.esRecurso || sinCiclo > 0 || !raiz.activeInHierarchy) return;
+            foreach (Animator a in raiz.GetComponentsInChildren<Animator>()) a.Reiniciar();
             foreach (MonoBehaviour mb in raiz.GetComponentsInChildren<MonoBehaviour>()) DespertarComponente(mb);
         }
 
@@ -166,11 +168,10 @@ namespace UnityEngine
             Llamar(mb, "Awake");
         }
 
-        // A deactivated object stops its coroutines and resets its Animators, as in Unity.
+        // A deactivated object stops its coroutines, as in Unity.
         internal static void AlDesactivar(GameObject go)
         {
             rutinas.RemoveAll(r => r.dueño.destruido || !r.dueño.go.activeInHierarchy);
-            foreach (Animator a in go.ComponentesEnArbol<Animator>(true)) a.Reiniciar();
         }
 
         // Whether the object is being built: in a scene that loads, or a prefab.

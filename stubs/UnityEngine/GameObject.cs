@@ -84,23 +84,20 @@ namespace UnityEngine
             return todos.Length > 0 ? todos[0] : default(T);
         }
 
-        public T[] GetComponentsInChildren<T>() { return ComponentesEnArbol<T>(false); }
-
-        internal T[] ComponentesEnArbol<T>(bool includeInactive)
+        public T[] GetComponentsInChildren<T>()
         {
             List<T> lista = new List<T>();
-            Recoger(transformacion, lista, includeInactive);
+            Recoger(transformacion, lista);
             return lista.ToArray();
         }
 
-        // The object itself is always searched; its children only when active, or all of them
-        // with includeInactive.
-        static void Recoger<T>(Transform t, List<T> lista, bool includeInactive)
+        // The object itself is always searched; its children only when active.
+        static void Recoger<T>(Transform t, List<T> lista)
         {
             foreach (Component c in t.gameObject.componentes)
                 if (c is T x) lista.Add(x);
             foreach (Transform hijo in t.hijos)
-                if (includeInactive || hijo.gameObject.activeInHierarchy) Recoger(hijo, lista, includeInactive);
+                if (hijo.gameObject.activeInHierarchy) Recoger(hijo, lista);
         }
 
         public void SendMessage(string methodName, SendMessageOptions options)
