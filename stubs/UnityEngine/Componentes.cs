@@ -1,6 +1,8 @@
 // Stand-in for the Unity engine's data-holding components and assets (not Unity's code): they keep
 // what the scripts set and read. Nothing is drawn and no sound is played: an AudioSource only
 // records that it plays.
+using System.Collections.Generic;
+
 namespace UnityEngine
 {
     public class Sprite : Object { }
@@ -57,8 +59,8 @@ namespace UnityEngine
     // built) when its object becomes active again, as a Unity Animator's do.
     public class Animator : Behaviour
     {
-        System.Collections.Generic.Dictionary<string, bool> valores = new System.Collections.Generic.Dictionary<string, bool>();
-        System.Collections.Generic.Dictionary<string, bool> iniciales = new System.Collections.Generic.Dictionary<string, bool>();
+        Dictionary<string, bool> valores = new Dictionary<string, bool>();
+        Dictionary<string, bool> iniciales = new Dictionary<string, bool>();
 
         public void SetBool(string name, bool value)
         {
@@ -66,7 +68,7 @@ namespace UnityEngine
             if (Engine.Montando(go)) iniciales[name] = value;
         }
 
-        internal void Reiniciar() { valores = new System.Collections.Generic.Dictionary<string, bool>(iniciales); }
+        internal void Reiniciar() { valores = new Dictionary<string, bool>(iniciales); }
 
         public bool GetBool(string name) { return valores.TryGetValue(name, out bool v) && v; }
     }
