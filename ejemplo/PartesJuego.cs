@@ -18,13 +18,13 @@ namespace Ejemplo
             tapa.enabled = false;
             tb.dino = Escenas.Objeto("Dino", tb.gameObject, -4f, 0f, 0f);
             Escenas.Imagen(tb.dino, "dino");
-            tb.dino.AddComponent<Animator>();
+            tb.dino.AddComponent<Animator>().SetBool("desaparecer", true);
             tb.bocadillo = Escenas.Rotulo("Bocadillo", tb.gameObject, 0f, 2f,
                 "¡Supera el nivel anterior!", "Supera el nivell anterior!", "Pass the level before!");
-            tb.bocadillo.AddComponent<Animator>();
+            tb.bocadillo.AddComponent<Animator>().SetBool("desaparecer", true);
             tb.block = Escenas.Objeto("Block", tb.gameObject, 4f, 0f, 0f);
             Escenas.Imagen(tb.block, "candado_grande");
-            tb.block.AddComponent<Animator>();
+            tb.block.AddComponent<Animator>().SetBool("desaparecer", true);
 
             GameObject[] botones = new GameObject[5];
             for (int i = 0; i < 5; i++)

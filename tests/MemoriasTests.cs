@@ -188,6 +188,7 @@ public class MemoriasTests : Motor
         Assert.Null(Activo("Marcador"));
         Assert.Equal(new Vector3(0f, 0f, 1f), Activo("Niveles").transform.position);
         Assert.True(Comandos.Buscar("Nivel2").GetComponent<BotonNivel>().candado.activeInHierarchy);
+        Assert.DoesNotContain("\n  Dino ", Comandos.Ejecutar("ver"));
         Comandos.Ejecutar("tocar IrPortada");
         Assert.Equal("Portada", SceneManager.GetActiveScene().name);
     }
