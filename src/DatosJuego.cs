@@ -375,7 +375,7 @@ public class DatosJuego : MonoBehaviour {
             }
         }
 
-        user.IdUsuario = IdUsuarioActual;
+        user.IdUsuario = idUs;
 
         return user;
     }

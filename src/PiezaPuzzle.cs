@@ -52,9 +52,8 @@ public class PiezaPuzzle : MonoBehaviour {
 		if (x > piezaX - Precision && x < piezaX + Precision) {
 			if (y > piezaY - Precision && y < piezaY + Precision) {
 				// eulerAngles.z is always in the range [0, 360), so this accepts a tilt of less
-				// than 15 degrees either way, except exactly 0. An exact 0 fails the first test,
-				// so a piece with no rotation at all does not snap here.
-				if((Pieza.transform.localRotation.eulerAngles.z<15 && Pieza.transform.localRotation.eulerAngles.z>-0) ||
+				// than 15 degrees either way.
+				if((Pieza.transform.localRotation.eulerAngles.z<15 && Pieza.transform.localRotation.eulerAngles.z>=0) ||
 				   (Pieza.transform.localRotation.eulerAngles.z>345 && Pieza.transform.localRotation.eulerAngles.z<360)) {
 					// final_lock ensures a placed piece is counted only once, even if the check
 					// runs again before the next piece is created.
@@ -136,7 +135,7 @@ public class PiezaPuzzle : MonoBehaviour {
 								Camera.main.GetComponent<CrearPuzzle> ().ActualizarMarcador ();
 								Invoke ("CrearSiguiente", 2);
 							}
-						} else if(((Pieza.transform.localRotation.eulerAngles.z<15 && Pieza.transform.localRotation.eulerAngles.z>-0) ||
+						} else if(((Pieza.transform.localRotation.eulerAngles.z<15 && Pieza.transform.localRotation.eulerAngles.z>=0) ||
 								  		    (Pieza.transform.localRotation.eulerAngles.z>345 && Pieza.transform.localRotation.eulerAngles.z<360)) &&
 						          Camera.main.GetComponent<CrearPuzzle>().GetNivel()==4) {
 							Pieza.transform.position = new Vector3 (piezaX, piezaY, 3.5f);

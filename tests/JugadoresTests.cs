@@ -55,7 +55,7 @@ public class JugadoresTests : Motor
     }
 
     [Fact]
-    public void UnJugadorPasaAUnDiccionarioYVuelveConElIdDelActual()
+    public void UnJugadorPasaAUnDiccionarioYVuelveConSuId()
     {
         DatosJuego datos = AbrirPortada();
         datos.ActualizarProgreso(3);
@@ -68,7 +68,7 @@ public class JugadoresTests : Motor
             p => p.Value is List<string> l ? (object)l.Cast<object>().ToList() : p.Value);
         datos.CrearUsuarioNuevoInternoDefecto("otro");
         DatosUsuario vuelto = datos.ConvertirUsuario(leido, "primero");
-        Assert.Equal("otro", vuelto.IdUsuario);
+        Assert.Equal("primero", vuelto.IdUsuario);
         Assert.Equal("KID", vuelto.Nombre);
         Assert.Equal(primero.Memorias, vuelto.Memorias);
         Assert.Contains("ROPA-4", vuelto.Memorias);
