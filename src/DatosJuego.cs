@@ -339,37 +339,34 @@ public class DatosJuego : MonoBehaviour {
             }
             else if (pair.Key == "Puzzles")
             {
-                object obj = pair.Value;
-                List<object> objj = (List<object>)obj;
+                List<object> valores = (List<object>)pair.Value;
                 List<string> _listaPuzzles = new List<string>();
 
-                foreach (object objetoString in objj)
+                foreach (object elemento in valores)
                 {
-                    _listaPuzzles.Add(objetoString.ToString());
+                    _listaPuzzles.Add(elemento.ToString());
                 }
                 user.Puzzles = _listaPuzzles;
             }
             else if (pair.Key == "Memorias")
             {
-                object obj = pair.Value;
-                List<object> objj = (List<object>)obj;
+                List<object> valores = (List<object>)pair.Value;
                 List<string> _listaMemorias = new List<string>();
 
-                foreach (object objeeto in objj)
+                foreach (object elemento in valores)
                 {
-                    _listaMemorias.Add(objeeto.ToString());
+                    _listaMemorias.Add(elemento.ToString());
                 }
                 user.Memorias = _listaMemorias;
             }
             else if (pair.Key == "Logicas")
             {
-                object obj = pair.Value;
-                List<object> objj = (List<object>)obj;
+                List<object> valores = (List<object>)pair.Value;
                 List<string> _listaLogicas = new List<string>();
 
-                foreach (object objeeetoo in objj)
+                foreach (object elemento in valores)
                 {
-                    _listaLogicas.Add(objeeetoo.ToString());
+                    _listaLogicas.Add(elemento.ToString());
                 }
                 user.Logicas = _listaLogicas;
             }
@@ -643,28 +640,26 @@ public class DatosJuego : MonoBehaviour {
         }
 
         int index = UnityEngine.Random.Range(0, todasPiezas.Length);
-        GameObject pieza = todasPiezas[index];
-
-        return pieza;
+        return todasPiezas[index];
     }
 
     public bool ComprobrarPiezasLetra(string letra, int cantidadPiezasPosibles)
     {
         GameObject[] todasPiezas = null;
-        string cathegory = string.Empty;
+        string categoria = string.Empty;
         if (Idioma == IdiomaJuego.SPANISH)
         {
-            cathegory = "Letras_Castellano";
+            categoria = "Letras_Castellano";
         }
         else if(Idioma == IdiomaJuego.ENGLISH)
         {
-            cathegory = "Letras_Ingles";
+            categoria = "Letras_Ingles";
         }
         else if(Idioma == IdiomaJuego.CATALAN)
         {
-            cathegory = "Letras_Catalan";
+            categoria = "Letras_Catalan";
         }
-        todasPiezas = Resources.LoadAll<GameObject>("Piezas/" + cathegory + "/" + letra);
+        todasPiezas = Resources.LoadAll<GameObject>("Piezas/" + categoria + "/" + letra);
 
         //La letra sale solo si tiene suficientes piezas en el idioma actual
         if(todasPiezas.Length >= cantidadPiezasPosibles)
@@ -698,46 +693,45 @@ public class DatosJuego : MonoBehaviour {
     public GameObject GetPiezaLetra(string letra)
     {
         GameObject[] todasPiezas = null;
-        string cathegory = string.Empty;
+        string categoria = string.Empty;
         if(Idioma == IdiomaJuego.SPANISH)
         {
-            cathegory = "Letras_Castellano";
+            categoria = "Letras_Castellano";
         }
         else if(Idioma == IdiomaJuego.ENGLISH)
         {
-            cathegory = "Letras_Ingles";
+            categoria = "Letras_Ingles";
         }
         else if (Idioma == IdiomaJuego.CATALAN)
         {
-            cathegory = "Letras_Catalan";
+            categoria = "Letras_Catalan";
         }
-        if ((todasPiezas = Resources.LoadAll<GameObject>("Piezas/" + cathegory + "/" + letra)).Length == 0)
+        if ((todasPiezas = Resources.LoadAll<GameObject>("Piezas/" + categoria + "/" + letra)).Length == 0)
         {
             return null;
         }
 
         int index = UnityEngine.Random.Range(0, todasPiezas.Length);
-        GameObject pieza = todasPiezas[index];
-        return pieza;
+        return todasPiezas[index];
     }
 
     public GameObject[] GetPiezasLetra(string letra)
     {
         GameObject[] todasPiezas = null;
-        string cathegory = string.Empty;
+        string categoria = string.Empty;
         if (Idioma == IdiomaJuego.SPANISH)
         {
-            cathegory = "Letras_Castellano";
+            categoria = "Letras_Castellano";
         }
         else if (Idioma == IdiomaJuego.ENGLISH)
         {
-            cathegory = "Letras_Ingles";
+            categoria = "Letras_Ingles";
         }
         else if (Idioma == IdiomaJuego.CATALAN)
         {
-            cathegory = "Letras_Catalan";
+            categoria = "Letras_Catalan";
         }
-        if ((todasPiezas = Resources.LoadAll<GameObject>("Piezas/" + cathegory + "/" + letra)).Length == 0)
+        if ((todasPiezas = Resources.LoadAll<GameObject>("Piezas/" + categoria + "/" + letra)).Length == 0)
         {
             return null;
         }
@@ -750,10 +744,10 @@ public class DatosJuego : MonoBehaviour {
             index2 = UnityEngine.Random.Range(0, todasPiezas.Length);
         }
         
-        GameObject[] Pieza = new GameObject[2];
-        Pieza[0] = (todasPiezas[index]);
-        Pieza[1] = (todasPiezas[index2]);
-        return Pieza;
+        GameObject[] piezas = new GameObject[2];
+        piezas[0] = todasPiezas[index];
+        piezas[1] = todasPiezas[index2];
+        return piezas;
     }
 
     public GameObject GetPiezaCantidadDedos(string cant)
@@ -843,7 +837,7 @@ public class DatosJuego : MonoBehaviour {
             todasPiezas = Resources.LoadAll<GameObject>("Piezas/ColoresObj/Marron");
         }
         
-        //Conseguimos dos piezas aleatorias
+        //Conseguimos una pieza aleatoria y, si cant es 2, la siguiente
         int index = UnityEngine.Random.Range(0, todasPiezas.Length);
         GameObject[] pieza = new GameObject[2];
         pieza[0] = todasPiezas[index];
@@ -946,9 +940,7 @@ public class DatosJuego : MonoBehaviour {
         }
            
         int index = UnityEngine.Random.Range(0, piezas.Length);
-        GameObject pieza = piezas[index];
-
-        return pieza.GetComponent<SpriteRenderer>().sprite;
+        return piezas[index].GetComponent<SpriteRenderer>().sprite;
  
     }
 
@@ -1310,16 +1302,16 @@ public class DatosJuego : MonoBehaviour {
         Vector3 posicion = obj.transform.position;
         posicion.z += 0.5f;
 
-        GameObject efectoCheck = GameObject.Instantiate(Resources.Load("Animaciones/Cancel") as GameObject, posicion, Quaternion.identity);
-        Destroy(efectoCheck, 1.5f);
+        GameObject efectoCancel = GameObject.Instantiate(Resources.Load("Animaciones/Cancel") as GameObject, posicion, Quaternion.identity);
+        Destroy(efectoCancel, 1.5f);
     }
 
-    public void PonerCancel(Vector3 pos1)
+    public void PonerCancel(Vector3 posicion)
     {
-        pos1.z += 0.5f;
+        posicion.z += 0.5f;
 
-        GameObject efectoCheck = GameObject.Instantiate(Resources.Load("Animaciones/Cancel") as GameObject, pos1, Quaternion.identity);
-        Destroy(efectoCheck, 1.5f);
+        GameObject efectoCancel = GameObject.Instantiate(Resources.Load("Animaciones/Cancel") as GameObject, posicion, Quaternion.identity);
+        Destroy(efectoCancel, 1.5f);
     }
 
     public void ActualizarProgreso(int nivelSuperado)
@@ -1407,7 +1399,7 @@ public class DatosJuego : MonoBehaviour {
         foreach (string item in listado)
         {
             string[] _itemString = item.Split('-');
-            if (_itemString[0].ToString() == _tipo_pieza.ToString())
+            if (_itemString[0] == _tipo_pieza)
             {
                 itemEncontrado = item;
                 itemNivelEncontrado = int.Parse(_itemString[1]);
@@ -1443,8 +1435,6 @@ public class DatosJuego : MonoBehaviour {
 
     private int GetLevelTipoJuego(TipoJuego T_juego, TipoPiezas T_pieza)
     {
-        int nL = 1;
-
         if (T_juego == TipoJuego.PUZZLE)
         {
             return GetNivelJuego(Puzzles, T_pieza);
@@ -1457,13 +1447,11 @@ public class DatosJuego : MonoBehaviour {
         {
             return GetNivelJuego(Logicas, T_pieza);
         }
-        return nL;
+        return 1;
     }
 
     private int GetNivelJuego(List<string> _lista, TipoPiezas T_pieza)
     {
-        int nL = 1;
-
         if (T_pieza == TipoPiezas.ANIMALES)
         {
             return GetNivelJuegoPieza(_lista, "ANIMALES");
@@ -1512,7 +1500,7 @@ public class DatosJuego : MonoBehaviour {
         {
             return GetNivelJuegoPieza(_lista,"TRANSPORTE");
         }
-        return nL;
+        return 1;
     }
 
     private int GetNivelJuegoPieza(List<string> listado, string _tipo_pieza)
@@ -1520,7 +1508,7 @@ public class DatosJuego : MonoBehaviour {
         foreach (string item in listado)
         {
             string[] _itemString = item.Split('-');
-            if (_itemString[0].ToString() == _tipo_pieza.ToString())
+            if (_itemString[0] == _tipo_pieza)
             {
                 return int.Parse(_itemString[1]);
             }
