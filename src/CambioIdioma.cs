@@ -60,10 +60,10 @@ public class CambioIdioma : MonoBehaviour
 
 
         // Every Idioma under the main camera is refreshed after the change.
-        Idioma[] formatos = Camera.main.GetComponentsInChildren<Idioma>();
-        for (int i = 0; i < formatos.Length; i++)
+        Idioma[] idiomas = Camera.main.GetComponentsInChildren<Idioma>();
+        for (int i = 0; i < idiomas.Length; i++)
         {
-            formatos[i].ActualizarIdioma();
+            idiomas[i].ActualizarIdioma();
         }
 
 

@@ -139,8 +139,7 @@ public class CrearPuzzle : MonoBehaviour
 		posiciones = new int[CantidadSerie];
 		for (int i = 0; i < CantidadSerie; i++)
 		{
-			int numero = UnityEngine.Random.Range(0, PiezasPosibles.Length);
-			posiciones[i] = numero;
+			posiciones[i] = UnityEngine.Random.Range(0, PiezasPosibles.Length);
 		}
 		EliminarRepetidos(posiciones);
 		Piezas = new GameObject[CantidadSerie];
@@ -234,7 +233,6 @@ public class CrearPuzzle : MonoBehaviour
 		}
 		if (Nivel == 4)
 		{
-			Vector3 escala = PiezaConTipo.GetComponentInChildren<PiezaPuzzle>().Pieza.transform.localScale;
 			// The rotation is kept at least 30 degrees away from upright on either side, so the
 			// piece always needs turning. Possible values are -170 to -30 or 30 to 170, with the
 			// side chosen 50/50.
@@ -258,18 +256,18 @@ public class CrearPuzzle : MonoBehaviour
 			// The scale is either clearly small, 0.16 to 0.35, or clearly large, 0.7 to 0.8, and
 			// never close to the middle. The same value is set on x and y so the aspect ratio is
 			// preserved, while z keeps its prefab value.
-			float izq = UnityEngine.Random.Range(0.16f, 0.35f);
-			float der = UnityEngine.Random.Range(0.7f, 0.8f);
+			float escalaPequena = UnityEngine.Random.Range(0.16f, 0.35f);
+			float escalaGrande = UnityEngine.Random.Range(0.7f, 0.8f);
 			int lado = UnityEngine.Random.Range(0, 2);
 			if (lado == 0)
 			{
-				escala.x = izq;
-				escala.y = izq;
+				escala.x = escalaPequena;
+				escala.y = escalaPequena;
 			}
 			else
 			{
-				escala.x = der;
-				escala.y = der;
+				escala.x = escalaGrande;
+				escala.y = escalaGrande;
 			}
 			PiezaConTipo.GetComponentInChildren<PiezaPuzzle>().Pieza.transform.localScale = escala;
 		}
@@ -1205,10 +1203,10 @@ public class CrearPuzzle : MonoBehaviour
 	{
 		for (int i = 1; i < vec.Length; i++)
 		{
-			bool reparado = false;
+			bool repetido = false;
 			do
 			{
-				reparado = false;
+				repetido = false;
 				// Each entry is compared against the whole array, including later entries not yet
 				// repaired. A reroll therefore has to avoid every current value, not only the ones
 				// before it.
@@ -1216,10 +1214,10 @@ public class CrearPuzzle : MonoBehaviour
 				{
 					if (i != j && vec[i] == vec[j])
 					{
-						reparado = true;
+						repetido = true;
 					}
 				}
-				if (reparado)
+				if (repetido)
 				{
 					// The reroll draws from the full range again. The inner scan repeats until
 					// this value collides with nothing.
@@ -1227,9 +1225,9 @@ public class CrearPuzzle : MonoBehaviour
 				}
 				else
 				{
-					reparado = false;
+					repetido = false;
 				}
-			} while (reparado);
+			} while (repetido);
 		}
 	}
 

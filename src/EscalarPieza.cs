@@ -20,12 +20,12 @@ public class EscalarPieza : MonoBehaviour
 
     public void Escalar()
     {
-        GameObject escala = Camera.main.GetComponent<CrearPuzzle>().GetPiezaActual().GetComponent<PiezaSimple>().pieza1;
-        if ( !escala.GetComponent<PiezaPuzzle>().estaBloqueado())
+        GameObject pieza = Camera.main.GetComponent<CrearPuzzle>().GetPiezaActual().GetComponent<PiezaSimple>().pieza1;
+        if ( !pieza.GetComponent<PiezaPuzzle>().estaBloqueado())
         {
             // Both axes take the slider value so the piece scales uniformly; z stays 1.
-            escala.transform.localScale = new Vector3(Deslizador.GetComponent<Slider>().value, Deslizador.GetComponent<Slider>().value, 1.0f);
-            escala.GetComponent<PiezaPuzzle>().ActualizarEscala();
+            pieza.transform.localScale = new Vector3(Deslizador.GetComponent<Slider>().value, Deslizador.GetComponent<Slider>().value, 1.0f);
+            pieza.GetComponent<PiezaPuzzle>().ActualizarEscala();
         }
     }
 }

@@ -77,8 +77,8 @@ public class Formato : MonoBehaviour
                         // Plain text ending in a quoted letter such as "...\"a\"": the last three
                         // characters are dropped and the letter at Length-2 is re-added inside the
                         // tags.
-                        string letra = palabra.Substring(0, palabra.Length-3);
-                        palabra = letra + "\"<color=red><size=150%>" + palabra[palabra.Length-2] + "</size></color>\"";
+                        string prefijo = palabra.Substring(0, palabra.Length-3);
+                        palabra = prefijo + "\"<color=red><size=150%>" + palabra[palabra.Length-2] + "</size></color>\"";
                         this.GetComponent<TextMeshPro>().text = palabra;
                      }
                      

@@ -21,11 +21,11 @@ public class GirarPieza : MonoBehaviour
 
     public void Girar()
     {
-        GameObject giro = Camera.main.GetComponent<CrearPuzzle>().GetPiezaActual().GetComponent<PiezaSimple>().pieza1;
-        if ( !giro.GetComponent<PiezaPuzzle>().estaBloqueado())
+        GameObject pieza = Camera.main.GetComponent<CrearPuzzle>().GetPiezaActual().GetComponent<PiezaSimple>().pieza1;
+        if ( !pieza.GetComponent<PiezaPuzzle>().estaBloqueado())
         {
-            giro.transform.localEulerAngles = new Vector3(0,0, Deslizador.GetComponent<Slider>().value);
-            giro.GetComponent<PiezaPuzzle>().ActualizarGiro();
+            pieza.transform.localEulerAngles = new Vector3(0,0, Deslizador.GetComponent<Slider>().value);
+            pieza.GetComponent<PiezaPuzzle>().ActualizarGiro();
         }
     }
 }

@@ -118,8 +118,8 @@ public class PiezaPuzzle : MonoBehaviour {
 				float piezaY = PiezaNegra.transform.position.y;
 				float x = Camera.main.ScreenToWorldPoint(Input.mousePosition).x;
 				float y = Camera.main.ScreenToWorldPoint(Input.mousePosition).y;
-				Vector3 direccion = new Vector3(Camera.main.ScreenToWorldPoint(Input.mousePosition).x,
-				                                Camera.main.ScreenToWorldPoint(Input.mousePosition).y, 1);
+				Vector3 posicionPuntero = new Vector3(Camera.main.ScreenToWorldPoint(Input.mousePosition).x,
+				                                      Camera.main.ScreenToWorldPoint(Input.mousePosition).y, 1);
 				if (x > piezaX - Precision && x < piezaX + Precision) {
 					if (y > piezaY - Precision && y < piezaY + Precision) {
 						//Chequeando que piezas de esta operacion se comprueban en cada una
@@ -164,13 +164,13 @@ public class PiezaPuzzle : MonoBehaviour {
 						} else {
 							// While the conditions for the level are not met, the piece simply
 							// follows the pointer, even inside the target square.
-							Pieza.transform.position = direccion;
+							Pieza.transform.position = posicionPuntero;
 						}
 					} else {
-						Pieza.transform.position = direccion;
+						Pieza.transform.position = posicionPuntero;
 					}
 				} else {
-					Pieza.transform.position = direccion;
+					Pieza.transform.position = posicionPuntero;
 				}
 			} else {
 				locked = true;
