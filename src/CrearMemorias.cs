@@ -98,8 +98,7 @@ public class CrearMemorias : MonoBehaviour {
         posiciones = new int[cantidadPiezas / 2];
         for (int i = 0; i < (cantidadPiezas / 2); i++)
         {
-            int random = Random.Range(0, PiezasPosibles.Length);
-            posiciones[i] = random;
+            posiciones[i] = Random.Range(0, PiezasPosibles.Length);
         }
 
         // Rerolls duplicate indices so every pair on the board shows a different picture. It reads
@@ -226,7 +225,7 @@ public class CrearMemorias : MonoBehaviour {
         {
             // The equality test only fires once, when the last pair is placed. The count is reset
             // in IniciarPiezas.
-            if (PiezasColocadas == 6)
+            if (PiezasColocadas == cantidadPiezas)
             {
                 contador++;
                 ActualizarMarcador();
@@ -249,7 +248,7 @@ public class CrearMemorias : MonoBehaviour {
         }
         else if (Nivel == 2 || Nivel == 5)
         {
-            if (PiezasColocadas == 12)
+            if (PiezasColocadas == cantidadPiezas)
             {
                 contador++;
                 ActualizarMarcador();
@@ -271,7 +270,7 @@ public class CrearMemorias : MonoBehaviour {
         }
         else if (Nivel == 3)
         {
-            if (PiezasColocadas == 16)
+            if (PiezasColocadas == cantidadPiezas)
             {
                 contador++;
                 ActualizarMarcador();
@@ -349,7 +348,7 @@ public class CrearMemorias : MonoBehaviour {
 
         // Creo un lista de posiciones
         List<Vector3> listaPosiciones = new List<Vector3>();
-        int contador = 0;
+        int indice = 0;
         // Drawing without replacement gives a random permutation of the cards' current positions.
         // Each position is used exactly once, so no two cards end up on the same spot.
         while (copiaListaPiezas.Count > 0)
@@ -364,11 +363,11 @@ public class CrearMemorias : MonoBehaviour {
         {
             // Every card starts invisible, so the move below also grows it into view.
             ob.transform.localScale = new Vector3(0f, 0f, 1f);
-            contador++;
+            indice++;
         }
 
         // Se cambia su posicion
-        contador = 0;
+        indice = 0;
         // Cards animate one after another. Twelve cards at 0.15 s take 1.8 s, 16 take 2.4 s, and 6
         // cards at 0.25 s on level 1 take 1.5 s.
         float delay = 0f, dur = 0.15f;
@@ -378,9 +377,9 @@ public class CrearMemorias : MonoBehaviour {
 
         foreach (GameObject ob in listaPiezas)
         {
-            StartCoroutine(MoverPieza(ob, listaPosiciones[contador], escaPie, delay, dur));
+            StartCoroutine(MoverPieza(ob, listaPosiciones[indice], escaPie, delay, dur));
             delay += dur;
-            contador++;
+            indice++;
         }
         
         // Se muestra ajustes

@@ -32,8 +32,7 @@ public class PiezaLogica : MonoBehaviour {
 		// EliminarRepetidos can never find enough distinct values and loops forever.
 		posiciones = new int[Camera.main.GetComponent<CrearLogicas> ().CantidadSerie];
 		for (int i = 0; i < Camera.main.GetComponent<CrearLogicas> ().CantidadSerie; i ++) {
-			int posicion = UnityEngine.Random.Range(0, PiezasPosibles.Length);
-			posiciones [i] = posicion;
+			posiciones [i] = UnityEngine.Random.Range(0, PiezasPosibles.Length);
 		}
 		EliminarRepetidos (posiciones); //Si se repiten números en la lista, genera nuevos valores
 		Piezas = new GameObject[Camera.main.GetComponent<CrearLogicas> ().CantidadSerie];
@@ -127,7 +126,7 @@ public class PiezaLogica : MonoBehaviour {
 		Destroy (Aleatorio.gameObject); //Destruye el clon anterior
 		// The clone copies the slot's current state, including a disabled sprite, so the sprite
 		// and collider are turned back on here.
-		Aleatorio = Instantiate(this._Piezas[contadorPiezaAleatoria],posInicialAlea,Quaternion.identity) as GameObject; //Instancia el siguiente clon
+		Aleatorio = Instantiate(this._Piezas[contadorPiezaAleatoria],posInicialAlea,Quaternion.identity); //Instancia el siguiente clon
 		Aleatorio.transform.parent = this.transform;
 		Aleatorio.GetComponentInChildren<SpriteRenderer>().enabled = true;
 		Aleatorio.GetComponentInChildren<BoxCollider2D> ().enabled = true;

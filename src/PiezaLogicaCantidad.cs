@@ -142,8 +142,7 @@ public class PiezaLogicaCantidad : MonoBehaviour
         //ahora cojemos las posiciones para que aparescan en el puzzle
         for (int i = 0; i < posiciones.Length; i++)
         {
-            int random = Random.Range(0, PiezasPosibles.Length);
-            posiciones[i] = random;
+            posiciones[i] = Random.Range(0, PiezasPosibles.Length);
         }
 
 
@@ -213,8 +212,7 @@ public class PiezaLogicaCantidad : MonoBehaviour
 
         for (int i = 0; i < posiciones.Length; i++)
         {
-            int random = Random.Range(0, PiezasPosibles.Length);
-            posiciones[i] = random;
+            posiciones[i] = Random.Range(0, PiezasPosibles.Length);
         }
 
         // Removes duplicates against the theme list, which needs at least 9 candidates for the
@@ -237,8 +235,7 @@ public class PiezaLogicaCantidad : MonoBehaviour
 
         for (int i = 0; i < Piezas_Malas.Length; i++)
         {
-            int random = Random.Range(0, PiezasPosibles.Length);
-            posiciones[i] = random;
+            posiciones[i] = Random.Range(0, PiezasPosibles.Length);
         }
 
 
@@ -254,16 +251,16 @@ public class PiezaLogicaCantidad : MonoBehaviour
 
         // The result holds the intruders first and the theme pieces after them. Its length is
         // always 9, which matches the 9 pieces filled below.
-        GameObject[] vectorJudjunto = JuntarPiezas(Piezas_Malas, Piezas_Buenas);
+        GameObject[] piezasJuntas = JuntarPiezas(Piezas_Malas, Piezas_Buenas);
 
         // Shuffles the combined list so the intruders are not all at the front.
-        Desordenar(vectorJudjunto);
+        Desordenar(piezasJuntas);
 
-        // The loop needs Piezas to have no more than 9 entries, the length of vectorJudjunto.
+        // The loop needs Piezas to have no more than 9 entries, the length of piezasJuntas.
         for (int i = 0; i < Piezas.Length; i++)
         {
-            Piezas[i].GetComponentInChildren<SpriteRenderer>().sprite = vectorJudjunto[i].GetComponent<SpriteRenderer>().sprite;
-            Piezas[i].GetComponent<AudioSource>().clip = vectorJudjunto[i].GetComponent<Pieza>().VozActual();
+            Piezas[i].GetComponentInChildren<SpriteRenderer>().sprite = piezasJuntas[i].GetComponent<SpriteRenderer>().sprite;
+            Piezas[i].GetComponent<AudioSource>().clip = piezasJuntas[i].GetComponent<Pieza>().VozActual();
         }
 
 

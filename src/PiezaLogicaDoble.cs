@@ -29,8 +29,8 @@ public class PiezaLogicaDoble : MonoBehaviour
 
     void Awake()
     {
-        // Games with contador below 5 leave two empty spots to fill; from the fifth game on only
-        // one spot is hidden, so one correct drop completes it.
+        // Games with contador below 5 leave two empty spots to fill; from the sixth game
+        // (contador 5) on only one spot is hidden, so one correct drop completes it.
         if (Camera.main.GetComponent<CrearLogicas>().contador < 5) 
         {
             Aciertos = 2;
@@ -60,8 +60,7 @@ public class PiezaLogicaDoble : MonoBehaviour
 
         for (int i = 0; i < 2; i++)
         {
-            int aleat = Random.Range(0, PiezasPosibles.Length);
-            posiciones[i] = aleat;
+            posiciones[i] = Random.Range(0, PiezasPosibles.Length);
         }
 
         // With fewer than two entries in PiezasPosibles this never ends, because no second

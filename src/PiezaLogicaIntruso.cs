@@ -95,18 +95,18 @@ public class PiezaLogicaIntruso : MonoBehaviour
         Piezas = new GameObject[_Piezas.Length];
 
         //Aqui obtenemos la posicion de la pieza elegida y la de la intrusa
-        int intID = Random.Range(0, PiezasPosibles.Length);
-        int intIDIntru = Random.Range(0, PiezasPosibles.Length);
+        int indicePieza = Random.Range(0, PiezasPosibles.Length);
+        int indiceIntrusa = Random.Range(0, PiezasPosibles.Length);
 
         // Re-rolls until the odd picture differs from the good one; with one entry in
         // PiezasPosibles this never ends.
-        while (intID == intIDIntru) 
+        while (indicePieza == indiceIntrusa) 
         {
-            intIDIntru = Random.Range(0, PiezasPosibles.Length);
+            indiceIntrusa = Random.Range(0, PiezasPosibles.Length);
         }
 
         // The good picture's ID, which RecuperarID returns to other scripts.
-        ID = PiezasPosibles[intID].GetComponent<Pieza>().ID;
+        ID = PiezasPosibles[indicePieza].GetComponent<Pieza>().ID;
         
 
         //Rellenamos la lista con las piezasposibles
@@ -116,11 +116,11 @@ public class PiezaLogicaIntruso : MonoBehaviour
             // to 5 for the odd one.
             if (i < _Piezas.Length - CantidadIntrusos)
             {
-                Piezas[i] = PiezasPosibles[intID];
+                Piezas[i] = PiezasPosibles[indicePieza];
             }
             else
             {
-                Piezas[i] = PiezasPosibles[intIDIntru];
+                Piezas[i] = PiezasPosibles[indiceIntrusa];
             }
         }
 
@@ -143,8 +143,7 @@ public class PiezaLogicaIntruso : MonoBehaviour
 
         for (int i = 0; i < _Piezas.Length - CantidadIntrusos; i++)
         {
-            int pos = Random.Range(0, PiezasPosibles.Length);
-            posiciones[i] = pos;
+            posiciones[i] = Random.Range(0, PiezasPosibles.Length);
         }
 
         EliminarRepetidos(posiciones);
@@ -164,12 +163,11 @@ public class PiezaLogicaIntruso : MonoBehaviour
         Piezas_Intrusas = new GameObject[CantidadIntrusos];
         for (int i = 0; i < CantidadIntrusos; i++)
         {
-            int pos = Random.Range(0, PiezasPosibles.Length);
             // posiciones is reused, and it has _Piezas.Length minus CantidadIntrusos entries, so
             // only its first CantidadIntrusos entries are set afresh. EliminarRepetidos still
             // checks every entry, so the odd indices are also kept apart from the old good-picture
             // indices left in the array.
-            posiciones[i] = pos;
+            posiciones[i] = Random.Range(0, PiezasPosibles.Length);
         }
 
         EliminarRepetidos(posiciones);
